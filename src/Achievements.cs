@@ -1,0 +1,8 @@
+public enum Achievements
+{
+	DodgeMaster,
+	Accidentless,
+	Geograph,
+	IAmBlind,
+	Intro
+}

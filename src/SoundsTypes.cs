@@ -1,0 +1,10 @@
+public enum SoundsTypes
+{
+	breakGlass,
+	whoops,
+	textIn,
+	boom,
+	good,
+	shieldIn,
+	shieldOut
+}

@@ -1,0 +1,186 @@
+// Stand-in for the game engine's rendering and device (Mesh, Material, Shader, Texture, renderers, Light, Animator, RenderSettings, Screen, SystemInfo, Handheld): plain data, nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+	}
+
+	public class Shader : Object
+	{
+		static Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+
+		public static Shader Find(string name)
+		{
+			Shader s;
+			if (!shaders.TryGetValue(name, out s))
+			{
+				s = new Shader();
+				s.name = name;
+				shaders[name] = s;
+			}
+			return s;
+		}
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Shader shader;
+
+		public Material(Shader shader)
+		{
+			this.shader = shader;
+		}
+	}
+
+	public struct CombineInstance
+	{
+		public Mesh mesh;
+		public Matrix4x4 transform;
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public Vector3[] normals = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		int[] tris = new int[0];
+
+		public int[] triangles
+		{
+			get { return tris; }
+			set
+			{
+				foreach (int i in value)
+				{
+					if (i < 0 || i >= vertices.Length)
+					{
+						Debug.LogError("Mesh.triangles: index " + i + " is past the " + vertices.Length + " vertices; triangles not set.");
+						return;
+					}
+				}
+				tris = value;
+			}
+		}
+
+		public void Optimize()
+		{
+		}
+
+		public void CombineMeshes(CombineInstance[] combine)
+		{
+			List<Vector3> verts = new List<Vector3>();
+			List<int> indices = new List<int>();
+			foreach (CombineInstance c in combine)
+			{
+				if (c.mesh == null)
+					continue;
+				int offset = verts.Count;
+				foreach (Vector3 v in c.mesh.vertices)
+					verts.Add(c.transform.MultiplyPoint3x4(v));
+				foreach (int i in c.mesh.triangles)
+					indices.Add(i + offset);
+			}
+			vertices = verts.ToArray();
+			tris = indices.ToArray();
+		}
+	}
+
+	public class Renderer : Component
+	{
+		public Material sharedMaterial;
+		public bool enabled = true;
+		public bool castShadows = true;
+		public bool receiveShadows = true;
+
+		public Material material
+		{
+			get { return sharedMaterial; }
+			set { sharedMaterial = value; }
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class TrailRenderer : Renderer
+	{
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+
+		public Mesh sharedMesh
+		{
+			get { return mesh; }
+			set { mesh = value; }
+		}
+	}
+
+	public class Light : Behaviour
+	{
+		public Color color = Color.white;
+		public float intensity = 1f;
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float emissionRate;
+		public float startSize = 1f;
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+	}
+
+	public class Animator : Behaviour
+	{
+		public string lastTrigger;
+		Dictionary<string, int> ints = new Dictionary<string, int>();
+		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+		public void SetTrigger(string name) { lastTrigger = name; }
+		public void SetInteger(string name, int value) { ints[name] = value; }
+		public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
+		public void SetBool(string name, bool value) { bools[name] = value; }
+		public bool GetBool(string name) { bool v; bools.TryGetValue(name, out v); return v; }
+	}
+
+	public static class RenderSettings
+	{
+		public static bool fog;
+		public static Color fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+		public static float fogDensity = 0.01f;
+		public static float fogStartDistance = 0f;
+		public static float fogEndDistance = 300f;
+	}
+
+	public static class SystemInfo
+	{
+		public static bool supportsStencil = true;
+	}
+
+	public static class Handheld
+	{
+		public static void Vibrate() { Console.WriteLine("Vibrate"); }
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
+	public static class Screen
+	{
+		public static int width = 800;
+		public static int height = 480;
+		public static int sleepTimeout;
+	}
+}
