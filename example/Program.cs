@@ -23,6 +23,7 @@ public static class Program
 	public static void Start(string prefsFile)
 	{
 		PlayerPrefs.Load(prefsFile);
+		Engine.quit = false;
 		Engine.sceneBuilder = Scenes.Build;
 		Engine.LoadScene(0);
 	}
@@ -61,6 +62,7 @@ public static class Program
 			case "click":
 				Button button = Named<Button>(name);
 				Toggle toggle = Named<Toggle>(name);
+				if (button != null && !button.enabled) return "button " + name + " is disabled\n";
 				if (button != null) button.onClick.Invoke();
 				else if (toggle != null) toggle.isOn = !toggle.isOn;
 				else return "no button or toggle named " + name + "\n";
@@ -123,6 +125,7 @@ public static class Program
 				if (c is Slider sl) parts.Add("value " + F(sl.value));
 				if (c is Button b) parts.Add(b.enabled ? "button" : "button (disabled)");
 			}
+			if (parts.Count > 0 && go.transform.localPosition != Vector3.zero) parts.Add("at " + go.transform.localPosition);
 			if (parts.Count > 0) s.AppendLine("ui " + go.name + ": " + string.Join(", ", parts));
 		}
 		Camera cam = Camera.main;

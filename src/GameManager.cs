@@ -68,6 +68,7 @@ public class GameManager : MonoBehaviour
 		sensitivtySlider.value = PlayerPrefs.GetFloat("sens",1.5f);
 		musicToggle.isOn = IntToBool(PlayerPrefs.GetInt("music",1));
 		vibrToggle.isOn = IntToBool(PlayerPrefs.GetInt("vibr",1));
+		visualToggle.isOn = IntToBool(PlayerPrefs.GetInt("visual",1));
 		if(PlayerPrefs.GetInt("crease",1) == 1)
 		{
 			creaseToggle.isOn =true;

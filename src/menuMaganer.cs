@@ -98,6 +98,7 @@ public class menuMaganer : MonoBehaviour {
 		sensitivtySlider.value=sensitivity;
 		musicToggle.isOn=IntToBool(PlayerPrefs.GetInt("music",1));
 		vibrToggle.isOn=IntToBool(PlayerPrefs.GetInt("vibr",1));
+		visualToggle.isOn=IntToBool(PlayerPrefs.GetInt("visual",1));
 
 
 		if(PlayerPrefs.GetInt("crease",1)==1){creaseToggle.isOn=true;ChangeShadersForOutline(true);}
