@@ -120,7 +120,7 @@ public static class Program
 			{
 				if (c.gameObject != go) continue;
 				if (c is Text t && t.enabled) parts.Add("text \"" + t.text + "\" alpha " + Alpha(t.color));
-				if (c is Image im && im.enabled) parts.Add("image fill " + F(im.fillAmount) + " alpha " + Alpha(im.color));
+				if (c is Image im && im.enabled) parts.Add("image fill " + F(im.fillAmount) + " alpha " + Alpha(im.color) + (im.rectTransform.sizeDelta.x != 0 ? " width " + F(im.rectTransform.sizeDelta.x) : ""));
 				if (c is Toggle tg) parts.Add(tg.isOn ? "on" : "off");
 				if (c is Slider sl) parts.Add("value " + F(sl.value));
 				if (c is Button b) parts.Add(b.enabled ? "button" : "button (disabled)");

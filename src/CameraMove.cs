@@ -1,8 +1,8 @@
 /*
  * Moves a camera along a generated path by taking waypoints and rotations from myRotPath's lists,
  * using up one of each whenever the camera comes within 5 units of its current target. Each frame,
- * Update nudges boost and then calls MoveToTarget, which sets boost again from the calibrated tilt
- * and uses it to drive movement, score, fuel leak, particles, engine sound and blur. ShieldAcum
+ * Update nudges boost while "w" is held and then calls MoveToTarget, which otherwise sets boost from
+ * the calibrated tilt, and uses it to drive movement, score, fuel leak, particles, engine sound and blur. ShieldAcum
  * then either charges the shield or triggers it. Start calibrates the tilt, copies the segment
  * counts from the path, and waits two seconds before taking the first target.
  */
@@ -184,7 +184,8 @@ public class CameraMove : MonoBehaviour
 		var accel = getAccelerometer(Input.acceleration);
 		// The clamp keeps boost between 1.0 and 2.08. For example, accel.y = 0.1 gives 0.36 + 1.36
 		// = 1.72, and any accel.y at or below -0.1 gives exactly 1.0.
-		boost = Mathf.Clamp(accel.y, -0.1f, 0.2f) * 3.6f + 1.36f;
+		if (!Input.GetKey("w"))
+			boost = Mathf.Clamp(accel.y, -0.1f, 0.2f) * 3.6f + 1.36f;
 
 		if (boost >= 1.1f && !_didReset) {
 			// The flag makes the leak reset happen once for each crossing above 1.1, not on every

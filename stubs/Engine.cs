@@ -40,6 +40,7 @@ namespace UnityEngine
 				if (!go.isAsset) Kill(go);
 			invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear();
 			Holoville.HOTween.HOTween.KillAll();
+			RenderSettings.Reset();
 			Application.loadedLevel = index;
 			Application.loadedLevelName = sceneNames[index];
 			building = true;

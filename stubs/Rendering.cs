@@ -156,10 +156,20 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog;
-		public static Color fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static float fogDensity = 0.01f;
-		public static float fogStartDistance = 0f;
-		public static float fogEndDistance = 300f;
+		public static Color fogColor;
+		public static float fogDensity, fogStartDistance, fogEndDistance;
+
+		static RenderSettings() { Reset(); }
+
+		// Each scene brings its own render settings: a scene load starts from these.
+		internal static void Reset()
+		{
+			fog = false;
+			fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+			fogDensity = 0.01f;
+			fogStartDistance = 0f;
+			fogEndDistance = 300f;
+		}
 	}
 
 	public static class SystemInfo

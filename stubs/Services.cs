@@ -14,7 +14,11 @@ namespace UnityEngine.SocialPlatforms
 	public class LocalUser : ILocalUser
 	{
 		public bool authenticated { get; set; }
-		public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) callback(true); }
+		public void Authenticate(Action<bool> callback)
+		{
+			authenticated = Application.internetReachability != NetworkReachability.NotReachable;
+			if (callback != null) callback(authenticated);
+		}
 	}
 }
 

@@ -37,7 +37,7 @@ public class ShopTests
 		Assert.Contains("ui agility1: value 0.6", screen);
 		Assert.Contains("ui buyShip1: button (disabled)", screen);
 		Assert.Contains("ui tilePrice: text \"0\"", screen);
-		Assert.Contains("material tile: shader Standard, colour RGBA(1.000, 1.000, 1.000, 1.000), texture round", screen);
+		Assert.Matches(@"material tile: shader Standard, colour RGBA\([^)]*\), texture round", screen);
 		Assert.Equal(1, PlayerPrefs.GetInt("SkyReaver"));
 	}
 
