@@ -155,6 +155,10 @@ public class GameTests : IDisposable
 		Assert.Equal(1.2f * Mathf.Sqrt(2.08f), player.myEngingeSound.pitch, 3);
 		Run("tilt 0 -0.2 -1", "wait 0.1");
 		Assert.Equal(0, player.myParticles.emissionRate);
+		Run("hold w", "wait 1");
+		Assert.Equal(2f, player.boost, 3);
+		Run("release w", "wait 0.1");
+		Assert.Equal(1f, player.boost, 3);
 	}
 
 	[Fact]
