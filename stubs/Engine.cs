@@ -372,7 +372,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
 	}
 
 	public class SphereCollider : Collider
@@ -389,9 +388,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -409,7 +406,7 @@ namespace UnityEngine
 							float miss = (to - ray.direction * along).magnitude;
 							if (along < 0 || miss > s.radius) continue;
 							float d = along - Mathf.Sqrt(s.radius * s.radius - miss * miss);
-							if (d < hit.distance) hit = new RaycastHit { collider = s, distance = d, point = ray.origin + ray.direction * d };
+							if (d < hit.distance) hit = new RaycastHit { collider = s, distance = d };
 						}
 			return hit.collider != null;
 		}

@@ -96,12 +96,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool castShadows = true;
 		public bool receiveShadows = true;
-
-		public Material material
-		{
-			get { return sharedMaterial; }
-			set { sharedMaterial = value; }
-		}
 	}
 
 	public class MeshRenderer : Renderer
@@ -125,8 +119,6 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class ParticleSystem : Component
@@ -142,15 +134,10 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string lastTrigger;
-		Dictionary<string, int> ints = new Dictionary<string, int>();
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		public Dictionary<string, object> parameters = new Dictionary<string, object>();
 
-		public void SetTrigger(string name) { lastTrigger = name; }
-		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; bools.TryGetValue(name, out v); return v; }
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
 	}
 
 	public static class RenderSettings

@@ -285,7 +285,7 @@ public class GameTests : IDisposable
 		RunEvent("InverseEvent", () => turn.inversion == -1, () => turn.inversion == 1);
 		RunEvent("FogEvent", () => RenderSettings.fogStartDistance < -50, () => { Run("wait 4"); return RenderSettings.fogStartDistance == 0; });
 		Color Flash() { Color c = cam.backgroundColor; Program.Frames(3); return c - cam.backgroundColor; }
-		RunEvent("EpilepsiaEvent", () => Flash() != Color.clear, () => Social.achievements["IAmBlind"] == 100);
+		RunEvent("EpilepsiaEvent", () => Flash() != new Color(0, 0, 0, 0), () => Social.achievements["IAmBlind"] == 100);
 		RunEvent("SinoTunelEvent", () => Math.Abs(tunnel._trueOmega.x) == 45, () => Math.Abs(tunnel._trueOmega.x) < 15);
 		RunEvent("OutlineEvent", () => Program.Show().Contains("effect EdgeDetect"), () => !Program.Show().Contains("effect EdgeDetect"));
 		Vector3 Shake() { Vector3 p = cam.transform.position; Program.Frames(1); return cam.transform.position - p; }
