@@ -11,10 +11,10 @@ namespace UnityEngine
 	// The host's handle on the engine: it builds scenes through sceneBuilder and runs Frame().
 	public static class Engine
 	{
-		public class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
 
 		public static List<GameObject> objects = new List<GameObject>();
-		public static List<Invocation> invokes = new List<Invocation>();
+		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static bool building;
 
 		public static Action<int> sceneBuilder;
-		public static string[] sceneNames = { "menu", "game", "shop" };
+		static string[] sceneNames = { "menu", "game", "shop" };
 		public static bool quit;
 
 		// Marks a built object and its children as an asset (a prefab): kept out of the scene, never updated.
