@@ -107,24 +107,28 @@ public static class Program
 		var s = new StringBuilder();
 		s.AppendLine("== scene " + Application.loadedLevelName + ", time " + F(UnityEngine.Time.time) + " s");
 		var world = new SortedDictionary<string, int>();
+		var playing = new List<string>();
 		foreach (GameObject go in Engine.objects.ToArray())
 		{
 			if (go == null || !go.activeInHierarchy || go.isAsset) continue;
+			AudioSource audio = go.GetComponent<AudioSource>();
+			if (audio != null && audio.isPlaying) playing.Add(go.name + " (" + audio.clip.name + ")");
 			if (!IsUi(go.transform))
 			{
 				world[go.name] = world.TryGetValue(go.name, out int c) ? c + 1 : 1;
 				continue;
 			}
 			var parts = new List<string>();
-			foreach (Component c in go.GetComponentsInChildren(typeof(Component)))
-			{
-				if (c.gameObject != go) continue;
-				if (c is Text t && t.enabled) parts.Add("text \"" + t.text + "\" alpha " + Alpha(t.color));
-				if (c is Image im && im.enabled) parts.Add("image fill " + F(im.fillAmount) + " alpha " + Alpha(im.color) + (im.rectTransform.sizeDelta.x != 0 ? " width " + F(im.rectTransform.sizeDelta.x) : ""));
-				if (c is Toggle tg) parts.Add(tg.isOn ? "on" : "off");
-				if (c is Slider sl) parts.Add("value " + F(sl.value));
-				if (c is Button b) parts.Add(b.enabled ? "button" : "button (disabled)");
-			}
+			Text t = go.GetComponent<Text>();
+			Image im = go.GetComponent<Image>();
+			Toggle tg = go.GetComponent<Toggle>();
+			Slider sl = go.GetComponent<Slider>();
+			Button b = go.GetComponent<Button>();
+			if (t != null && t.enabled) parts.Add("text \"" + t.text + "\" alpha " + Alpha(t.color));
+			if (im != null && im.enabled) parts.Add("image fill " + F(im.fillAmount) + " alpha " + Alpha(im.color) + (im.rectTransform.sizeDelta.x != 0 ? " width " + F(im.rectTransform.sizeDelta.x) : ""));
+			if (tg != null) parts.Add(tg.isOn ? "on" : "off");
+			if (sl != null) parts.Add("value " + F(sl.value));
+			if (b != null) parts.Add(b.enabled ? "button" : "button (disabled)");
 			if (parts.Count > 0 && go.transform.localPosition != Vector3.zero) parts.Add("at " + go.transform.localPosition);
 			if (parts.Count > 0) s.AppendLine("ui " + go.name + ": " + string.Join(", ", parts));
 		}
@@ -132,24 +136,19 @@ public static class Program
 		if (cam != null)
 		{
 			s.AppendLine("camera at " + cam.transform.position + ", background " + cam.backgroundColor);
-			foreach (Component c in cam.gameObject.GetComponentsInChildren(typeof(Behaviour)))
-			{
-				if (!((Behaviour)c).enabled || c.gameObject != cam.gameObject) continue;
-				if (c is FastBloom) s.AppendLine("effect FastBloom");
-				if (c is Crease cr) s.AppendLine("effect Crease intensity " + F(cr.intensity));
-				if (c is MotionBlur mb) s.AppendLine("effect MotionBlur blurAmount " + F(mb.blurAmount));
-				if (c is EdgeDetectEffectNormals ed) s.AppendLine("effect EdgeDetectEffectNormals sensitivityDepth " + F(ed.sensitivityDepth) + " edgesOnly " + F(ed.edgesOnly) + " sampleDist " + F(ed.sampleDist));
-			}
+			FastBloom bloom = cam.GetComponent<FastBloom>();
+			Crease cr = cam.GetComponent<Crease>();
+			MotionBlur mb = cam.GetComponent<MotionBlur>();
+			EdgeDetectEffectNormals ed = cam.GetComponent<EdgeDetectEffectNormals>();
+			if (bloom != null && bloom.enabled) s.AppendLine("effect FastBloom");
+			if (cr != null && cr.enabled) s.AppendLine("effect Crease intensity " + F(cr.intensity));
+			if (mb != null && mb.enabled) s.AppendLine("effect MotionBlur blurAmount " + F(mb.blurAmount));
+			if (ed != null && ed.enabled) s.AppendLine("effect EdgeDetectEffectNormals sensitivityDepth " + F(ed.sensitivityDepth) + " edgesOnly " + F(ed.edgesOnly) + " sampleDist " + F(ed.sampleDist));
 		}
 		s.AppendLine("fog " + (RenderSettings.fog ? "on" : "off") + ", colour " + RenderSettings.fogColor + ", density " + F(RenderSettings.fogDensity) + ", from " + F(RenderSettings.fogStartDistance) + " to " + F(RenderSettings.fogEndDistance));
 		foreach (Material m in Assets.materials)
 			s.AppendLine("material " + m.name + ": shader " + (m.shader == null ? "none" : m.shader.name) + ", colour " + m.color + ", texture " + (m.mainTexture == null ? "none" : m.mainTexture.name));
 		s.AppendLine("world: " + string.Join(", ", world.Select(w => w.Key + " x" + w.Value)));
-		var playing = new List<string>();
-		foreach (GameObject go in Engine.objects.ToArray())
-			if (go != null && !go.isAsset && go.activeInHierarchy)
-				foreach (Component c in go.GetComponentsInChildren(typeof(AudioSource)))
-					if (c.gameObject == go && ((AudioSource)c).isPlaying) playing.Add(go.name + " (" + ((AudioSource)c).clip.name + ")");
 		s.AppendLine("playing: " + string.Join(", ", playing));
 		s.AppendLine("sounds started: " + string.Join(", ", AudioSource.started));
 		AudioSource.started.Clear();
