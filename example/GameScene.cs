@@ -287,7 +287,9 @@ public static partial class Scenes
 		level.myFlippingTextAnimator = titleText.myAnimator;
 		level.myLevelText = title;
 		level.myCameraRotating = follow;
-		level.noEventTime = 5;
+		// The calm between events outlasts the ride from the spawner, where the gates are laid, to the player (5 s boosting, up to
+		// 16 s at rest), so an event's end gate is passed before the next event is drawn.
+		level.noEventTime = 20;
 		level.eventTime = 10;
 		level.myBlackColor = Color.black;
 		level.myPanelManager = panels;

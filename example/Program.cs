@@ -108,6 +108,7 @@ public static class Program
 		s.AppendLine("== scene " + Application.loadedLevelName + ", time " + F(UnityEngine.Time.time) + " s");
 		var world = new SortedDictionary<string, int>();
 		var playing = new List<string>();
+		string ship = null;
 		foreach (GameObject go in Engine.objects.ToArray())
 		{
 			if (go == null || !go.activeInHierarchy || go.isAsset) continue;
@@ -115,7 +116,10 @@ public static class Program
 			if (audio != null && audio.isPlaying) playing.Add(go.name + " (" + audio.clip.name + ")");
 			if (!IsUi(go.transform))
 			{
-				world[go.name] = world.TryGetValue(go.name, out int c) ? c + 1 : 1;
+				Light light = go.GetComponent<Light>();
+				string key = go.name + (light != null && light.enabled ? " (lit)" : "");
+				world[key] = world.TryGetValue(key, out int c) ? c + 1 : 1;
+				if (go.tag == "Player") ship = "ship at " + go.transform.localPosition;
 				continue;
 			}
 			var parts = new List<string>();
@@ -145,6 +149,7 @@ public static class Program
 			if (mb != null && mb.enabled) s.AppendLine("effect MotionBlur blurAmount " + F(mb.blurAmount));
 			if (ed != null && ed.enabled) s.AppendLine("effect EdgeDetectEffectNormals sensitivityDepth " + F(ed.sensitivityDepth) + " edgesOnly " + F(ed.edgesOnly) + " sampleDist " + F(ed.sampleDist));
 		}
+		if (ship != null) s.AppendLine(ship);
 		s.AppendLine("fog " + (RenderSettings.fog ? "on" : "off") + ", colour " + RenderSettings.fogColor + ", density " + F(RenderSettings.fogDensity) + ", from " + F(RenderSettings.fogStartDistance) + " to " + F(RenderSettings.fogEndDistance));
 		foreach (Material m in Assets.materials)
 			s.AppendLine("material " + m.name + ": shader " + (m.shader == null ? "none" : m.shader.name) + ", colour " + m.color + ", texture " + (m.mainTexture == null ? "none" : m.mainTexture.name));

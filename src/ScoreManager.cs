@@ -70,6 +70,7 @@ public class ScoreManager : MonoBehaviour
 	
 	void CheckForAccidentles()
 	{
+		if(!isAccidentless) return;
 		_accidentlesCounter +=.33f;
 		
 		myAchievManager.UnlockAchievement(Achievements.Accidentless, _accidentlesCounter);

@@ -388,6 +388,7 @@ public class ShopManager : MonoBehaviour
 	{
 		Debug.Log(chosenModel);
 		PickModelOnQuit(PlayerPrefs.GetString("chosenModel", "SkyReaver"));
+		SetStats(((statsPanel) (statsPanels[1 - _statsPanelCounter].GetComponent(typeof(statsPanel)))));
 		PickTile(PlayerPrefs.GetString("chosenTile", "round"));
 		myPanelManager.ShowPanel(navPanel);
 		myPanelManager.MoveCamera("navPoint");

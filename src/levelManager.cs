@@ -589,6 +589,7 @@ public class levelManager : MonoBehaviour{
 
         CancelInvoke("IntroEvent");
         CancelInvoke("IntroEventHandler");
+        CancelInvoke("StartOfEvent");
         InvokeRepeating("StartOfEvent", noEventTime, noEventTime + eventTime);
         myAchievManager.UnlockAchievement(Achievements.Intro, 1);
     }

@@ -87,7 +87,7 @@ public class menuMaganer : MonoBehaviour {
 
 	private void SetIntial(){
 
-		PickTile(PlayerPrefs.GetString("chosenTile","rect"));
+		PickTile(PlayerPrefs.GetString("chosenTile","round"));
 
 
 	

@@ -27,12 +27,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t = 0) { Engine.Destroy(obj, t); }
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform t = original is GameObject g ? g.transform : ((Component)(Object)original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject source = original is GameObject g ? g : ((Component)(Object)original).gameObject;
@@ -180,8 +174,6 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

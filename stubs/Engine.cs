@@ -41,7 +41,6 @@ namespace UnityEngine
 			invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear();
 			Holoville.HOTween.HOTween.KillAll();
 			RenderSettings.Reset();
-			Application.loadedLevel = index;
 			Application.loadedLevelName = sceneNames[index];
 			building = true;
 			try { sceneBuilder(index); }
@@ -275,11 +274,10 @@ namespace UnityEngine
 		public static float deltaTime { get { return timeScale / 60f; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -299,7 +297,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static int loadedLevel;
 		public static string loadedLevelName = "";
 		public static int targetFrameRate;
 		// Set by a test to stand for a phone without network; otherwise the machine's own network is asked.

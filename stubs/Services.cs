@@ -7,17 +7,14 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
 	public class LocalUser : ILocalUser
 	{
-		public bool authenticated { get; set; }
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = Application.internetReachability != NetworkReachability.NotReachable;
-			if (callback != null) callback(authenticated);
+			if (callback != null) callback(Application.internetReachability != NetworkReachability.NotReachable);
 		}
 	}
 }
@@ -69,7 +66,6 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isSupported = true;
 		public static bool allowPrecache;
-		public static int shownCount;
 		static bool ready;
 
 		public static void Initialize(string appId, bool testMode) { ready = true; }
@@ -78,7 +74,6 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string zoneId = null, ShowOptions options = null)
 		{
-			shownCount++;
 			Console.WriteLine("Ad shown" + (zoneId != null ? " (" + zoneId + ")" : ""));
 			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
 		}

@@ -1,8 +1,8 @@
 // The game's jobs (PLAN.md 5 to 14) through the example's game scene, and the rules they rest on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -17,6 +17,7 @@ public class GameTests : IDisposable
 
 	public GameTests()
 	{
+		// Without a seed, a random mine's near-miss zone can stand between a tap and the barrier it aims at.
 		UnityEngine.Random.InitState(7);
 		IntroManager.isFirstTime = true;
 		GameManager.gamesPlayed = 1;
@@ -28,6 +29,7 @@ public class GameTests : IDisposable
 	public void Dispose()
 	{
 		Application.reachability = null;
+		Input.keys.Clear();
 		Input.acceleration = new Vector3(0, 0, -1);
 		Time.timeScale = 1;
 		Assets.ship.shader = Assets.mine.shader = Assets.standard;
@@ -77,7 +79,46 @@ public class GameTests : IDisposable
 		Program.Frames(2);
 	}
 
-	void RunEvent(string name, Func<bool> during, Func<bool> after)
+	// How long the camera's frame-to-frame steps swing over ten frames: the broken screen shakes it.
+	float Shaking()
+	{
+		Transform cam = Camera.main.transform;
+		Vector3 at = cam.position, step = Vector3.zero;
+		float swing = 0;
+		for (int i = 0; i < 10; i++)
+		{
+			Program.Frames(1);
+			if (i > 0) swing += (cam.position - at - step).magnitude;
+			step = cam.position - at;
+			at = cam.position;
+		}
+		return swing;
+	}
+
+	// What shows that each event is over, a second after its end gate.
+	Dictionary<string, Func<bool>> Over()
+	{
+		var spawner = Find<NewSpawn>();
+		var tunnel = Find<newProceduralmeshMaking>();
+		var barriers = Find<BarrierManager>();
+		var lights = Find<LightAndEffects>();
+		return new Dictionary<string, Func<bool>> {
+			["IntroEvent"] = () => !score.isVeryIntro,
+			["DarknessEvent"] = () => !spawner.Dust.GetComponent<Light>().enabled && !lights.InvokeToggle,
+			["BigMinesEvent"] = () => !spawner.spawnBigMines && !lights.InvokeToggle,
+			["NoTunelEvent"] = () => !tunnel.NoTunel,
+			["BarriersEvent"] = () => !barriers.doBarriers,
+			["PipesEvent"] = () => !barriers.doWeb,
+			["InverseEvent"] = () => ship.GetComponent<rotatonMove>().inversion == 1,
+			["FogEvent"] = () => { Run("wait 4"); return RenderSettings.fogStartDistance == 0; },
+			["EpilepsiaEvent"] = () => Social.achievements.TryGetValue("IAmBlind", out double blind) && blind == 100 && !lights.InvokeToggle,
+			["SinoTunelEvent"] = () => Math.Abs(tunnel._trueOmega.x) < 15,
+			["OutlineEvent"] = () => !Program.Show().Contains("effect EdgeDetect"),
+			["BrokenScreenEvent"] = () => Shaking() < 1,
+		};
+	}
+
+	void RunEvent(string name, Func<bool> during, Func<bool> after = null)
 	{
 		level.eventTime = 2;
 		level.LevelList.Clear();
@@ -90,7 +131,7 @@ public class GameTests : IDisposable
 		Run("wait 0.5");
 		PassGate();
 		Run("wait 1");
-		Assert.True(after(), name + " undone");
+		Assert.True((after ?? Over()[name])(), name + " undone");
 	}
 
 	[Fact]
@@ -116,11 +157,8 @@ public class GameTests : IDisposable
 	{
 		GameManager.gamesPlayed = 3;
 		StartGame();
-		int ads = Advertisement.shownCount;
 		Assert.True(!Shown("introPanel") && player.enabled);
-		Engine.LoadScene(1);
-		Program.Frames(1);
-		Assert.Equal(ads + 1, Advertisement.shownCount);
+		Assert.Contains("Ad shown", Capture.Printed(() => { Engine.LoadScene(1); Program.Frames(1); }));
 	}
 
 	[Fact]
@@ -222,6 +260,9 @@ public class GameTests : IDisposable
 		for (int i = 0; i < 200 && Shown("pumpPanel"); i++) Run("tap 400 240");
 		Run("wait 0.1");
 		Assert.True(!Shown("pumpPanel") && player.enabled && ship.shield && score.myScore == points + 40);
+		Shield();
+		Run("wait 30");
+		Assert.False(Social.achievements.ContainsKey("Accidentless"), "a crash stops Accidentless");
 	}
 
 	[Fact]
@@ -234,7 +275,6 @@ public class GameTests : IDisposable
 		Assert.True(Shown("losePanel") && !Shown("pumpPanel"));
 		Assert.Contains("ui timeBar: image fill 1 alpha 1.00 width 560", Program.Show());
 		int points = score.myScore;
-		Assert.Equal(points, Social.leaderboards[GoogleServicesManager.leaderboardId]);
 		Run("click WatchAd", "wait 0.1");
 		Assert.True(!Shown("losePanel") && player.enabled && ship.shield && score.myScore == points + 200);
 		ship.shield = false;
@@ -242,25 +282,47 @@ public class GameTests : IDisposable
 		Place();
 		Program.Frames(1);
 		Assert.True(Shown("losePanel") && !Shown("pumpPanel") && !Shown("WatchAd"));
+		points = score.myScore;
 		var game = Find<GameManager>();
 		Run("click PlayAgain", "wait 2");
 		Assert.True(Find<GameManager>() != game && Application.loadedLevelName == "game");
+		Run("click Pause", "click PauseMenu", "wait 2", "click Social");
+		Assert.Contains(GoogleServicesManager.leaderboardId + " " + points, Capture.Printed(() => Run("click Leaderboard")));
 	}
 
 	[Fact]
-	public void TheVeryFirstGameRunsTheIntroEventWhichGives500()
+	public void TheVeryFirstGameRunsTheIntroEventThenEachEventEndsAtItsOwnGateAndFirstPays()
 	{
 		StartGame(veryFirst: true);
 		Shield();
-		Assert.Equal("IntroEvent", Find<levelInfo>().levelName);
-		PassGate();
-		Assert.True(score.isVeryIntro && Shown("infoButton") && Says("eventTitle") == "IntroEvent");
-		int cash = score.cash;
-		Run("wait 10");
-		PassGate();
-		Assert.True(score.cash == cash + 500 && Says("eventTitle") == "+500 gems");
+		Run("hold w");
+		Dictionary<string, Func<bool>> over = Over();
+		string inside = null, title = "";
+		int cash = 0, left = 0;
+		for (int frame = 0; frame < 60 * 300 && left < 3; frame++)
+		{
+			Program.Frames(1);
+			if (Says("eventTitle") == title) continue;
+			if (inside == null)
+			{
+				inside = title = Says("eventTitle");
+				Program.Frames(1);
+				cash = score.cash;
+				Assert.True(over.ContainsKey(inside) && Shown("infoButton") && score.isVeryIntro == (left == 0), inside + " entered");
+				continue;
+			}
+			Run("wait 1");
+			title = Says("eventTitle");
+			Assert.Equal(left == 0 ? "+500 gems" : "+250 gems", title);
+			Assert.True(score.cash >= cash + (left == 0 ? 500 : 250) && PlayerPrefs.GetInt(inside) == 2, inside + " paid at its own end gate");
+			Assert.True(over[inside](), inside + " undone");
+			inside = null;
+			left++;
+		}
+		Assert.Equal(3, left);
 		Assert.Equal(1, PlayerPrefs.GetInt("veryFirstTime"));
-		Assert.Equal(100, Social.achievements["Intro"]);
+		Run("click Pause", "click PauseMenu", "wait 2", "click Social");
+		Assert.Contains("Intro 100%", Capture.Printed(() => Run("click Achievements")));
 	}
 
 	[Fact]
@@ -268,28 +330,26 @@ public class GameTests : IDisposable
 	{
 		StartGame();
 		Shield();
-		level.CancelInvoke();
+		level.CancelInvoke("StartOfEvent");
 		level.noEventTime = 1000;
 		var spawner = Find<NewSpawn>();
 		var tunnel = Find<newProceduralmeshMaking>();
 		Camera cam = Camera.main;
 		var turn = ship.GetComponent<rotatonMove>();
-		Light gem = spawner.Dust.GetComponent<Light>();
 		Color fog = RenderSettings.fogColor;
-		RunEvent("DarknessEvent", () => RenderSettings.fog && (fog = RenderSettings.fogColor).r + fog.g + fog.b < 0.3f && gem.enabled, () => !gem.enabled);
-		RunEvent("BigMinesEvent", () => spawner.spawnBigMines && Shown("bigMine(Clone)"), () => !spawner.spawnBigMines);
-		RunEvent("NoTunelEvent", () => tunnel.NoTunel, () => !tunnel.NoTunel);
+		RunEvent("DarknessEvent", () => RenderSettings.fog && (fog = RenderSettings.fogColor).r + fog.g + fog.b < 0.3f && Program.Show().Contains("gem(Clone) (lit)"));
+		RunEvent("BigMinesEvent", () => spawner.spawnBigMines && Shown("bigMine(Clone)"));
+		RunEvent("NoTunelEvent", () => tunnel.NoTunel);
 		bool Breaks(GameObject prefab, string touch) { GameObject o = Make(prefab, cam.transform.position + cam.transform.forward * 100); Run(touch); return o == null; }
-		RunEvent("BarriersEvent", () => Shown("barrier(Clone)") && Breaks(spawner.barrier, "tap 400 240"), () => !Find<BarrierManager>().doBarriers);
-		RunEvent("PipesEvent", () => Shown("pipesHint") && Shown("pipe(Clone)") && Breaks(spawner.stick, "swipe 200 240 600 240"), () => !Find<BarrierManager>().doWeb);
-		RunEvent("InverseEvent", () => turn.inversion == -1, () => turn.inversion == 1);
-		RunEvent("FogEvent", () => RenderSettings.fogStartDistance < -50, () => { Run("wait 4"); return RenderSettings.fogStartDistance == 0; });
+		RunEvent("BarriersEvent", () => Shown("barrier(Clone)") && Breaks(spawner.barrier, "tap 400 240"));
+		RunEvent("PipesEvent", () => Shown("pipesHint") && Shown("pipe(Clone)") && Breaks(spawner.stick, "swipe 200 240 600 240"));
+		RunEvent("InverseEvent", () => turn.inversion == -1);
+		RunEvent("FogEvent", () => RenderSettings.fogStartDistance < -50);
 		Color Flash() { Color c = cam.backgroundColor; Program.Frames(3); return c - cam.backgroundColor; }
-		RunEvent("EpilepsiaEvent", () => Flash() != new Color(0, 0, 0, 0), () => Social.achievements["IAmBlind"] == 100);
-		RunEvent("SinoTunelEvent", () => Math.Abs(tunnel._trueOmega.x) == 45, () => Math.Abs(tunnel._trueOmega.x) < 15);
-		RunEvent("OutlineEvent", () => Program.Show().Contains("effect EdgeDetect"), () => !Program.Show().Contains("effect EdgeDetect"));
-		Vector3 Shake() { Vector3 p = cam.transform.position; Program.Frames(1); return cam.transform.position - p; }
-		RunEvent("BrokenScreenEvent", () => Shake() != Shake(), () => true);
+		RunEvent("EpilepsiaEvent", () => Flash() != new Color(0, 0, 0, 0));
+		RunEvent("SinoTunelEvent", () => Math.Abs(tunnel._trueOmega.x) == 45);
+		RunEvent("OutlineEvent", () => Program.Show().Contains("effect EdgeDetect"));
+		RunEvent("BrokenScreenEvent", () => Shaking() > 2);
 		Assert.InRange(Social.achievements["Accidentless"], 33.9, 34.1);
 	}
 
@@ -298,7 +358,7 @@ public class GameTests : IDisposable
 	{
 		StartGame();
 		Shield();
-		level.CancelInvoke();
+		level.CancelInvoke("StartOfEvent");
 		level.noEventTime = 1000;
 		int cash = score.cash;
 		RunEvent("InverseEvent", () => Shown("infoButton"), () => Says("eventTitle") == "+250 gems" && score.cash == cash + 250);
@@ -349,14 +409,14 @@ public class GameTests : IDisposable
 	public void InGameSettingsAndConnect()
 	{
 		StartGame();
-		Run("click Pause", "slide Sensitivity 2.5", "click Vibration", "click Bloom", "click Crease", "click Connect");
+		Run("click Pause", "slide Sensitivity 2.5", "click Vibration", "click Visual", "click Bloom", "click Crease", "click Connect");
 		string screen = Program.Show();
 		Assert.True(ship.GetComponent<rotatonMove>().sensitivity == 2.5f && !screen.Contains("effect FastBloom") && !screen.Contains("effect Crease"));
 		Assert.Contains("material ship: shader Outlined", screen);
 		Assert.Contains("ui noInternet: text \"Succesfully connected :)\"", screen);
 		Engine.LoadScene(1);
 		Run("wait 0.1", "click Pause");
-		Assert.True(Named<Slider>("Sensitivity").value == 2.5f && !Named<Toggle>("Vibration").isOn && !Named<Toggle>("Bloom").isOn && !Named<Toggle>("Crease").isOn);
+		Assert.True(Named<Slider>("Sensitivity").value == 2.5f && !Named<Toggle>("Vibration").isOn && !Named<Toggle>("Visual").isOn && !Named<Toggle>("Bloom").isOn && !Named<Toggle>("Crease").isOn);
 		Application.reachability = NetworkReachability.NotReachable;
 		Run("click Connect");
 		Assert.Equal("Can't connect", Says("noInternet"));
@@ -369,5 +429,8 @@ public class GameTests : IDisposable
 		Assert.Equal(11, level.LevelList.Count);
 		level.StartOfEvent();
 		Assert.True(level.LevelList.Count == 10 && PlayerPrefs.GetInt("EventCounter") == 1);
+		StartGame();
+		for (int i = 0; i < 11; i++) level.StartOfEvent();
+		Assert.True(level.LevelList.Count == 0 && PlayerPrefs.GetInt("EventCounter") == 11, "the event drawn in both games counts once");
 	}
 }

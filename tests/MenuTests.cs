@@ -43,16 +43,6 @@ public class MenuTests : IDisposable
 		return go == null ? null : go.GetComponent<T>();
 	}
 
-	static string Printed(string command)
-	{
-		TextWriter console = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(output);
-		try { Program.Run(command); }
-		finally { Console.SetOut(console); }
-		return output.ToString();
-	}
-
 	[Fact]
 	public void StartShowsTheMenuOverTheFollowedTunnel()
 	{
@@ -96,6 +86,7 @@ public class MenuTests : IDisposable
 		Assert.False(Named<Toggle>("Music").isOn);
 		Assert.False(Named<AudioSource>("bgPlayer").isPlaying);
 		Assert.False(Named<Toggle>("Vibration").isOn);
+		Assert.False(Named<Toggle>("Visual").isOn);
 		Assert.False(Named<Toggle>("Bloom").isOn);
 		Assert.False(Camera.main.GetComponent<FastBloom>().enabled);
 		Assert.False(Named<Toggle>("Crease").isOn);
@@ -159,22 +150,9 @@ public class MenuTests : IDisposable
 		Named<Text>("noInternet").text = "";
 		Program.Run("click Connect");
 		Assert.Equal("Succesfully connected :)", Named<Text>("noInternet").text);
-		Assert.True(Social.localUser.authenticated);
 		Assert.Equal(1f, Named<Text>("achievText").color.a);
 		Assert.Equal(1f, Named<Text>("fameScoreText").color.a);
 		Assert.Contains("internet\tint\t1", File.ReadAllText(prefs));
-		Social.ReportProgress("MenuTest", 40, null);
-		Social.ReportScore(1234, "MenuTest", null);
-		try
-		{
-			Assert.Contains("MenuTest 40%", Printed("click Achievements"));
-			Assert.Contains("MenuTest 1234", Printed("click Leaderboard"));
-		}
-		finally
-		{
-			Social.achievements.Remove("MenuTest");
-			Social.leaderboards.Remove("MenuTest");
-		}
 	}
 
 	[Fact]
@@ -189,7 +167,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void ALaterMenuOfTheSameRunNeitherAsksNorConnects()
+	public void ANoToTheServicesOrALaterMenuOfTheSameRunNeitherAsksNorConnects()
 	{
 		StartMenu();
 		Program.Run("click GoogleNo");
@@ -201,12 +179,9 @@ public class MenuTests : IDisposable
 		Program.Run("click Social");
 		Assert.Null(GameObject.Find("googlePanel"));
 		Assert.Equal("", Named<Text>("noInternet").text);
-	}
 
-	[Fact]
-	public void ANoToTheServicesKeepsTheNextRunFromAskingAndConnecting()
-	{
-		File.WriteAllText(prefs, "services\tint\t0\n");
+		NewRun();
+		PlayerPrefs.SetInt("services", 0);
 		StartMenu();
 		Program.Run("click Social");
 		Assert.Null(GameObject.Find("googlePanel"));
@@ -223,7 +198,7 @@ public class MenuTests : IDisposable
 
 		File.WriteAllText(prefs, "");
 		StartMenu();
-		Assert.Same(Assets.rectTile, Assets.tile.mainTexture);
+		Assert.Same(Assets.roundTile, Assets.tile.mainTexture);
 	}
 
 	[Fact]

@@ -96,9 +96,10 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void GoingBackAfterPickingAShipNotOwnedBringsBackTheChosenOne()
+	public void GoingBackAfterPickingAShipNotOwnedOrALaterStartBringsBackTheChosenOne()
 	{
-		ShopManager shop = Open();
+		ShopManager shop = Open("cash\tint\t400\n");
+		Program.Run("click Ships");
 		Program.Run("click pickStarHawk");
 		Program.Run("wait 2");
 		Program.Run("click backFromShips");
@@ -106,12 +107,12 @@ public class ShopTests
 		Assert.Equal("SkyReaver", shop.chosenModel.shipName);
 		Assert.True(shop.myModels[0].activeSelf);
 		Same(shop.stopPos.position, shop.flyModels[0].transform.position);
-	}
+		Program.Run("click Ships");
+		string screen = Program.Show();
+		Assert.Contains("ui price1: text \"owned\"", screen);
+		Assert.Contains("ui buyShip1: button (disabled)", screen);
 
-	[Fact]
-	public void AShipBoughtEarlierIsChosenAndFliesInAtTheStart()
-	{
-		ShopManager shop = Open("StarHawk\tint\t1\nchosenModel\tstring\tStarHawk\n");
+		shop = Open("StarHawk\tint\t1\nchosenModel\tstring\tStarHawk\n");
 		Program.Run("wait 1");
 		Assert.True(shop.myModels[1].activeSelf);
 		Assert.False(shop.myModels[0].activeSelf);
@@ -144,13 +145,12 @@ public class ShopTests
 	{
 		Advertisement.Initialize("test", true); // as the menu's Connect does when online
 		ShopManager shop = Open("cash\tint\t10\nAds\tint\t3\n");
-		int shown = Advertisement.shownCount;
-		Program.Run("click WatchAd");
+		string ads = Capture.Printed(() => Program.Run("click WatchAd"));
 		Assert.Contains("ui adsLabel: text \"Ads left for bonus: 1\"", Program.Show());
-		Program.Run("click WatchAd");
+		ads += Capture.Printed(() => Program.Run("click WatchAd"));
 		Program.Run("wait 0.1");
 		string screen = Program.Show();
-		Assert.Equal(shown + 2, Advertisement.shownCount);
+		Assert.Equal(2, ads.Split("Ad shown").Length - 1);
 		Assert.Contains("ui adsLabel: text \"Ads left for bonus: 5\"", screen);
 		Assert.Contains("ui cashLabel: text \"360\"", screen);
 		Assert.Contains("bonusEffect(Clone) x1", screen);
@@ -161,12 +161,7 @@ public class ShopTests
 	public void BuyingCurrencyIsNotPaidAndGivesNothing()
 	{
 		Open("cash\tint\t10\n");
-		var output = new StringWriter();
-		TextWriter console = System.Console.Out;
-		System.Console.SetOut(output);
-		try { Program.Run("click BuyGems"); }
-		finally { System.Console.SetOut(console); }
-		Assert.Contains("not paid", output.ToString());
+		Assert.Contains("not paid", Capture.Printed(() => Program.Run("click BuyGems")));
 		Assert.Equal(10, PlayerPrefs.GetInt("cash"));
 	}
 
