@@ -41,7 +41,7 @@ public static class Program
 		Input.touches.Clear();
 	}
 
-	static T Named<T>(string name) where T : Component
+	public static T Named<T>(string name) where T : Component
 	{
 		GameObject go = GameObject.Find(name);
 		return go == null ? null : go.GetComponent<T>();
@@ -109,9 +109,8 @@ public static class Program
 		var world = new SortedDictionary<string, int>();
 		var playing = new List<string>();
 		string ship = null;
-		foreach (GameObject go in Engine.objects.ToArray())
+		foreach (GameObject go in Engine.Live())
 		{
-			if (go == null || !go.activeInHierarchy || go.isAsset) continue;
 			AudioSource audio = go.GetComponent<AudioSource>();
 			if (audio != null && audio.isPlaying) playing.Add(go.name + " (" + audio.clip.name + ")");
 			if (!IsUi(go.transform))

@@ -44,12 +44,11 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Engine.objects)
-				if (!go.isAsset && !go.destroyed && go.activeInHierarchy)
-				{
-					Component c = go.GetComponent(type);
-					if (c != null) return c;
-				}
+			foreach (GameObject go in Engine.Live())
+			{
+				Component c = go.GetComponent(type);
+				if (c != null) return c;
+			}
 			return null;
 		}
 	}
@@ -137,8 +136,8 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Engine.objects)
-				if (!go.isAsset && !go.destroyed && go.name == name && go.activeInHierarchy) return go;
+			foreach (GameObject go in Engine.Live())
+				if (go.name == name) return go;
 			return null;
 		}
 	}

@@ -51,10 +51,25 @@ namespace UnityEngine
 
 		internal static void RequestLoad(int index) { pendingLevel = index; }
 
+		// The scene's active objects, prefabs and destroyed objects left out.
+		public static IEnumerable<GameObject> Live()
+		{
+			foreach (GameObject go in objects)
+				if (!go.isAsset && !go.destroyed && go.activeInHierarchy) yield return go;
+		}
+
+		// The components of type T on the scene's active objects.
+		internal static IEnumerable<T> Live<T>()
+		{
+			foreach (GameObject go in Live())
+				foreach (Component c in go.components)
+					if (c is T t) yield return t;
+		}
+
 		public static void Frame()
 		{
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> live = Behaviours();
+			var live = new List<MonoBehaviour>(Live<MonoBehaviour>());
 			foreach (MonoBehaviour m in live)
 				if (Alive(m) && m.enabled && m.gameObject.activeInHierarchy && !m.started)
 				{
@@ -87,16 +102,6 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Behaviours()
-		{
-			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				if (!go.isAsset && !go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is MonoBehaviour m) list.Add(m);
-			return list;
-		}
-
 		static bool Alive(Component c) { return !c.destroyed && !c.gameObject.destroyed; }
 
 		static void RunInvokes()
@@ -126,11 +131,7 @@ namespace UnityEngine
 
 		static void Triggers()
 		{
-			var colliders = new List<Collider>();
-			foreach (GameObject go in objects)
-				if (!go.isAsset && !go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider col && col.enabled) colliders.Add(col);
+			var colliders = new List<Collider>(Live<Collider>()).FindAll(c => c.enabled);
 			var now = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in colliders)
 			{
@@ -393,18 +394,16 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
-			foreach (GameObject go in Engine.objects)
-				if (!go.isAsset && !go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is SphereCollider s && s.enabled)
-						{
-							Vector3 to = s.transform.position - ray.origin;
-							float along = Vector3.Dot(to, ray.direction);
-							float miss = (to - ray.direction * along).magnitude;
-							if (along < 0 || miss > s.radius) continue;
-							float d = along - Mathf.Sqrt(s.radius * s.radius - miss * miss);
-							if (d < hit.distance) hit = new RaycastHit { collider = s, distance = d };
-						}
+			foreach (SphereCollider s in Engine.Live<SphereCollider>())
+			{
+				if (!s.enabled) continue;
+				Vector3 to = s.transform.position - ray.origin;
+				float along = Vector3.Dot(to, ray.direction);
+				float miss = (to - ray.direction * along).magnitude;
+				if (along < 0 || miss > s.radius) continue;
+				float d = along - Mathf.Sqrt(s.radius * s.radius - miss * miss);
+				if (d < hit.distance) hit = new RaycastHit { collider = s, distance = d };
+			}
 			return hit.collider != null;
 		}
 	}
@@ -418,8 +417,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine.objects)
-					if (!go.isAsset && !go.destroyed && go.tag == "MainCamera" && go.activeInHierarchy)
+				foreach (GameObject go in Engine.Live())
+					if (go.tag == "MainCamera")
 					{
 						var cam = go.GetComponent<Camera>();
 						if (cam != null && cam.enabled) return cam;

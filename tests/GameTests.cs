@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Program;
 
 public class GameTests : IDisposable
 {
@@ -52,7 +53,6 @@ public class GameTests : IDisposable
 
 	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 	static GameObject Make(GameObject prefab, Vector3 at) { return Object.Instantiate(prefab, at, Camera.main.transform.rotation); }
-	static T Named<T>(string name) { GameObject go = GameObject.Find(name); return go == null ? default(T) : go.GetComponent<T>(); }
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static string Says(string name) { return Named<Text>(name).text; }
 	static void Run(params string[] commands) { foreach (string c in commands) Program.Run(c); }

@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 public class MenuTests : IDisposable
 {
@@ -35,12 +36,6 @@ public class MenuTests : IDisposable
 	{
 		Program.Start(prefs);
 		Program.Frames(1);
-	}
-
-	static T Named<T>(string name) where T : Component
-	{
-		GameObject go = GameObject.Find(name);
-		return go == null ? null : go.GetComponent<T>();
 	}
 
 	[Fact]
