@@ -165,7 +165,8 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 }); }
+		// A negative repeat rate runs the method once.
+		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{

@@ -6,12 +6,18 @@ using Xunit;
 
 public class ShopTests
 {
-	// Starts the game with these prefs lines and loads the shop, as the engine does when the menu asks for it.
-	static ShopManager Open(string prefs = "")
+	// Starts the game on the menu with these prefs lines.
+	static void Start(string prefs)
 	{
 		string file = Path.GetTempFileName();
 		File.WriteAllText(file, prefs);
 		Program.Start(file);
+	}
+
+	// Starts the game and loads the shop, as the engine does when the menu asks for it.
+	static ShopManager Open(string prefs = "")
+	{
+		Start(prefs);
 		Engine.LoadScene(2);
 		Program.Run("wait 1");
 		return Object.FindObjectOfType<ShopManager>();
@@ -24,9 +30,7 @@ public class ShopTests
 	[Fact]
 	public void StartFromTheMenuShowsCashChosenShipAndTile()
 	{
-		string file = Path.GetTempFileName();
-		File.WriteAllText(file, "cash\tint\t120\n");
-		Program.Start(file);
+		Start("cash\tint\t120\n");
 		Program.Run("wait 1");
 		Program.Run("click Shop");
 		Program.Run("wait 3");
