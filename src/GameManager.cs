@@ -116,9 +116,9 @@ public class GameManager : MonoBehaviour
 		_CurrentSpeed = GameSpeed;
 		myPlayerRotMove.rotSpeed = myPlayerFollowMove.speed = GameSpeed;
 		myMeshGenereting.speed = maxGameSpeed;
-		myCameraFollow.speed = myPhantomFollow.speed = GameSpeed / 60;
+		myCameraFollow.speed = myPhantomFollow.speed = GameSpeed / 60f;
 		myMeshGenereting.ratio = myMeshGenereting.ratio / (maxGameSpeed/50);
-		myMeshGenereting.omega.x = myMeshGenereting.omega.z = GameSpeed / 5;
+		myMeshGenereting.omega.x = myMeshGenereting.omega.z = GameSpeed / 5f;
 
 	}
 

@@ -177,7 +177,7 @@ public class IntroManager : MonoBehaviour
 		Vector3 tagetPlace = player.position;
 		tagetPlace.z += 100;
 		tagetPlace.y -=10;
-		Instantiate(mine, tagetPlace, gem.transform.rotation);
+		Instantiate(mine, tagetPlace, mine.transform.rotation);
 	}
 
 	public void DodgeMine()

@@ -54,6 +54,10 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     public bool iAmOnEvent;
     private bool _isInvokeDone;
     /// <summary>
+    /// Size of the pool when Start filled it, so Geograph progress is the share of all events seen.
+    /// </summary>
+    private int _eventCount;
+    /// <summary>
     /// Raised only by RestrictedCountdown.
     /// </summary>
     private int _counter;
@@ -86,6 +90,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         // SetEventList appends, so a second call would put duplicate names in the pool and let an
         // event be drawn twice.
         SetEventList();
+        _eventCount = LevelList.Count;
     }
     private void ShowInfoButton()
     {
@@ -162,8 +167,8 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
                 int eventCounter = UnityEngine.PlayerPrefs.GetInt("EventCounter", 0);
                 eventCounter++;
                 UnityEngine.PlayerPrefs.SetInt("EventCounter", eventCounter);
-                // The divisor is the pool size after the removal above.
-                myAchievManager.UnlockAchievement(Achievements.Geograph, (float)(eventCounter / LevelList.Count));
+                // The divisor is the size of the whole pool, as SetEventList filled it.
+                myAchievManager.UnlockAchievement(Achievements.Geograph, (float)eventCounter / _eventCount);
                 UnityEngine.PlayerPrefs.SetInt(_curLevelName, 1);
             }
         }

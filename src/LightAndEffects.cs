@@ -95,6 +95,7 @@ public class LightAndEffects : MonoBehaviour
 		InvokeRepeating("SetColorAround", 0, 2);
 		else
 		CancelInvoke("SetColorAround");
+		_fluctuationToggle = !_fluctuationToggle;
 		SetColorAround();
 		_randomCol = myCol;
 	}

@@ -96,7 +96,7 @@ public class NewSpawn : MonoBehaviour
 		InvokeRepeating("SpawnSticks",1.5f, 1.5f);
 		
 		if(barriers)
-			InvokeRepeating("SpawnBarrierRoutine",1.5f, .7f);
+			InvokeRepeating("SpawnBarrierRoutine",1.5f, 1.5f);
 		
 		if(spawnBigMines || dark || pipes)
 				InvokeRepeating("ControlledSpawnManager", _rate,_rate);

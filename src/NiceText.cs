@@ -18,6 +18,7 @@ public class NiceText : MonoBehaviour
 	public void NiceTextShow(string myString)
 	{
 		myText.text = myString;
+		StopAllCoroutines();
 		StartCoroutine(AcitvateText());
 		myMusicManager.PlaySound(SoundsTypes.textIn);
 	}

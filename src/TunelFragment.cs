@@ -70,7 +70,7 @@ public class TunelFragment : MonoBehaviour
 	{
 		tris.Clear();
 		int num = default(int);
-		for (int i = 0; i < verts.Count / 2; i++)
+		for (int i = 0; i < prevVerts.Count; i++)
 		{
 			num = i;
 			if (i == numPoints - 1)

@@ -34,8 +34,10 @@ public class cominingMesh : MonoBehaviour{
 		
 		
 		
+		Mesh oldMesh = ((MeshFilter)transform.GetComponent(typeof(MeshFilter))).mesh;
 		((MeshFilter)transform.GetComponent(typeof(MeshFilter))).mesh = new Mesh();
 		((MeshFilter)transform.GetComponent(typeof(MeshFilter))).mesh.CombineMeshes(combine);
+		Destroy(oldMesh);
 		
 		
 		transform.gameObject.active=true;

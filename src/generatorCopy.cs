@@ -262,7 +262,7 @@ public class generatorCopy : MonoBehaviour {
 		}
 		else
 			_addCounter++;
-		tmpObjects.Add(mf);
+		if(_channelSegment != null) tmpObjects.Add(mf);
 		if( tmpObjects.Count == subSegmentsAmount){
 			
 			Combine();

@@ -78,7 +78,8 @@ public class menuMaganer : MonoBehaviour {
 	public void OnGoogleSerivcesAsk(bool isAllowed){
 		//asking for internet
 		googlePanel.active=false;
-		Connect ();
+		if(isAllowed)
+			Connect ();
 		_didTryToConnect=true;
 
 		PlayerPrefs.SetInt("services",BoolToInt(isAllowed));
@@ -100,14 +101,12 @@ public class menuMaganer : MonoBehaviour {
 		vibrToggle.isOn=IntToBool(PlayerPrefs.GetInt("vibr",1));
 		visualToggle.isOn=IntToBool(PlayerPrefs.GetInt("visual",1));
 
-
+		CheckForShadingSupport ();
 		if(PlayerPrefs.GetInt("crease",1)==1){creaseToggle.isOn=true;ChangeShadersForOutline(true);}
 		else{creaseToggle.isOn=false;ChangeShadersForOutline(false);}
 		
 		if(PlayerPrefs.GetInt("bloom",1)==1){bloomToggle.isOn=true;myBloom.enabled=true;}
 		else{bloomToggle.isOn=false;myBloom.enabled=false;}
-
-		CheckForShadingSupport ();
 
 
 	}

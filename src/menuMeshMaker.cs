@@ -186,7 +186,7 @@ public class menuMeshMaker : MonoBehaviour {
 		tris.Clear();
 		
 		int temp =0;
-		for(int i= 0; i < verts.Count/2;i++){
+		for(int i= 0; i < prevVerts.Count;i++){
 			
 			
 			

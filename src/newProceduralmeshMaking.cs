@@ -165,7 +165,7 @@ public class newProceduralmeshMaking : MonoBehaviour {
 		tris.Clear();
 		int index; //indeks poczatku danego kwadratu
 		index = 0;
-		for (int i = 0; i < verts.Count / 2; i++) {
+		for (int i = 0; i < prevVerts.Count; i++) {
 			
 			index = i;
 			if(i == numPoints -1)

@@ -100,6 +100,7 @@ public class resurectManager : MonoBehaviour {
 						PumpItPanel.active = false;
 						myScoreManager.EndOfGame();
 						myPanelManager.ShowResPanel(TrueLoseItPanel);
+						_timer = TimeCountDown;
 						InvokeRepeating("TimeBarCounter",0,1);
 			break;
 				

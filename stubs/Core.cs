@@ -183,6 +183,8 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+
+		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == (object)this); }
 	}
 
 	public class Transform : Component, IEnumerable

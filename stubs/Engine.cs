@@ -202,7 +202,7 @@ namespace UnityEngine
 				c.gameObject.components.Remove(c);
 				return;
 			}
-			var go = (GameObject)obj;
+			if (!(obj is GameObject go)) { obj.destroyed = true; return; }
 			foreach (Transform child in go.transform) Kill(child.gameObject);
 			go.destroyed = true;
 			foreach (Component comp in go.components) comp.destroyed = true;

@@ -383,6 +383,10 @@ public class GameTests : IDisposable
 		Assert.True(at == player.transform.position && points == score.myScore && waypoints == Find<newProceduralmeshMaking>().positions.Count);
 		Run("click Resume", "wait 2");
 		Assert.True(!Shown("pausePanel") && !Named<Image>("panelBg").enabled && at != player.transform.position && score.myScore > points);
+		level.LevelList.RemoveAll(e => e != "BarriersEvent");
+		level.StartOfEvent();
+		Run("wait 0.1", "click Pause", "click Resume", "wait 4.4");
+		Assert.Matches(@"barrier\(Clone\) x2\b", Program.Show());
 		Run("click Pause", "click PauseMenu", "wait 2");
 		Assert.Equal("menu", Application.loadedLevelName);
 	}

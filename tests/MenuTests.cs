@@ -164,9 +164,12 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void ANoToTheServicesOrALaterMenuOfTheSameRunNeitherAsksNorConnects()
 	{
+		Application.reachability = NetworkReachability.NotReachable;
 		StartMenu();
+		Application.reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Program.Run("click GoogleNo");
 		Assert.Null(GameObject.Find("googlePanel"));
+		Assert.Equal("No internet :<", UnityEngine.Object.FindObjectOfType<menuMaganer>().noInternet.text);
 		Assert.Contains("services\tint\t0", File.ReadAllText(prefs));
 
 		PlayerPrefs.SetInt("services", 1);
