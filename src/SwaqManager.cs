@@ -12,10 +12,6 @@ public class SwaqManager : MonoBehaviour
 
 	public string[] niceTextArray;
 
-	public SwaqManager()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -27,13 +23,11 @@ public class SwaqManager : MonoBehaviour
 
 	public virtual void SwaqThing(string @event)
 	{
-		string text = @event;
-		string text2 = text;
-		if (!(text2 == "normal"))
+		if (@event != "normal")
 		{
-			if (!(text2 == "close"))
+			if (@event != "close")
 			{
-				if (text2 == "strange")
+				if (@event == "strange")
 				{
 					myNiceText.NiceTextShow(GetRandomFromArray(strangeTextArray));
 				}
@@ -51,16 +45,11 @@ public class SwaqManager : MonoBehaviour
 
 	public virtual void SwaqThing(int number)
 	{
-		myNiceText.NiceTextShow(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(GetRandomFromArray(niceTextArray), " "), (object)number), "!"));
+		myNiceText.NiceTextShow(GetRandomFromArray(niceTextArray) + " " + number + "!");
 	}
 
 	public virtual string GetRandomFromArray(string[] myArray)
 	{
-		int num = UnityEngine.Random.RandomRange(0, myArray.Length);
-		return myArray[num];
-	}
-
-	public virtual void Main()
-	{
+		return myArray[UnityEngine.Random.RandomRange(0, myArray.Length)];
 	}
 }
