@@ -8,8 +8,13 @@
  * exactly, or the string lookups find nothing.
  */
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
 [Serializable]
-public class LevelEventManager : UnityEngine.MonoBehaviour
+public class LevelEventManager : MonoBehaviour
 {
     public ScoreManager myScoreManager;
     public NewSpawn mySpawner;
@@ -21,8 +26,8 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     public SoundManager mySoundManager;
     public AchievManager myAchievManager;
     public Crease myCrease;
-    public UnityEngine.GameObject myGem;
-    public UnityEngine.UI.Image levelBar;
+    public GameObject myGem;
+    public Image levelBar;
     /// <summary>
     /// Starts at LevelTimeInSec when Start runs.
     /// </summary>
@@ -37,16 +42,16 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     /// <summary>
     /// Pool of events not yet drawn; each draw removes its name.
     /// </summary>
-    public System.Collections.Generic.List<System.String> LevelList;
-    public UnityEngine.GameObject mySpawnerController;
-    public UnityEngine.GameObject myEventController;
+    public List<string> LevelList = new List<string>();
+    public GameObject mySpawnerController;
+    public GameObject myEventController;
     /// <summary>
     /// True until the first StartOfEvent call.
     /// </summary>
-    private bool notStartedEvent;
+    private bool notStartedEvent = true;
     public FlippingText myFlippingText;
-    public UnityEngine.Animator myFlippingTextAnimator;
-    public UnityEngine.UI.Text myLevelText;
+    public Animator myFlippingTextAnimator;
+    public Text myLevelText;
     public CameraSmoothFollow myCameraRotating;
     /// <summary>
     /// True from StartOfEvent until EndOfEvent.
@@ -65,9 +70,9 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     /// Seconds that InvokeDelayed and the barrier and web stops wait before acting.
     /// </summary>
     private int _replaceDelay;
-    public UnityEngine.Color myBlackColor;
+    public Color myBlackColor;
     public FlippingText myInfoButton;
-    public UnityEngine.GameObject myInfoPanel;
+    public GameObject myInfoPanel;
     /// <summary>
     /// Written by each event method and shown by ShowInfo, so it always holds the text of the event
     /// entered most recently.
@@ -84,7 +89,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     {
         // This first realignment runs five seconds after start, whether or not an event has
         // happened.
-        Invoke("ReplaceEventCotroller", (float)(5));
+        Invoke("ReplaceEventCotroller", 5);
         currLevelAmount = LevelTimeInSec;
         SetDefaultSpawning();
         // SetEventList appends, so a second call would put duplicate names in the pool and let an
@@ -103,7 +108,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     public virtual void ShowInfo()
     {
         myPanelManager.ShowPanel(myInfoPanel);
-        ((UnityEngine.UI.Text)myInfoPanel.GetComponent(typeof(UnityEngine.UI.Text))).text = _infoText;
+        myInfoPanel.GetComponent<Text>().text = _infoText;
         HideInfoButton();
     }
     public virtual void HideInfo()
@@ -127,7 +132,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         myFlippingTextAnimator.SetTrigger("play");
         // For "FogEvent" this calls EndOfFogEvent; the call is queued through Invoke rather than
         // made directly.
-        Invoke("EndOf" + _curLevelName, (float)(0));
+        Invoke("EndOf" + _curLevelName, 0);
         iAmOnEvent = false;
     }
     public virtual void SetEventList()
@@ -154,33 +159,32 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         {
             // The integer Random.Range excludes its maximum, so with ten names the index is 0 to
             // 9.
-            _curLevelName = LevelList[UnityEngine.Random.Range(0, LevelList.Count)];
+            _curLevelName = LevelList[Random.Range(0, LevelList.Count)];
             LevelList.Remove(_curLevelName);
             // For "FogEvent" this calls FogEventHandler, so spawning changes here, before
             // EnteringEvent applies the visible effect.
-            Invoke(_curLevelName + "Handler", (float)(0));
+            Invoke(_curLevelName + "Handler", 0);
             mySpawner.isOnEvent = true;
             // The PlayerPrefs key is the event name and is set to 1 after the first sighting, so
             // EventCounter counts distinct events across sessions.
-            if (UnityEngine.PlayerPrefs.GetInt(_curLevelName, 0) == 0)
+            if (PlayerPrefs.GetInt(_curLevelName, 0) == 0)
             {
-                int eventCounter = UnityEngine.PlayerPrefs.GetInt("EventCounter", 0);
+                int eventCounter = PlayerPrefs.GetInt("EventCounter", 0);
                 eventCounter++;
-                UnityEngine.PlayerPrefs.SetInt("EventCounter", eventCounter);
+                PlayerPrefs.SetInt("EventCounter", eventCounter);
                 // The divisor is the size of the whole pool, as SetEventList filled it.
                 myAchievManager.UnlockAchievement(Achievements.Geograph, (float)eventCounter / _eventCount);
-                UnityEngine.PlayerPrefs.SetInt(_curLevelName, 1);
+                PlayerPrefs.SetInt(_curLevelName, 1);
             }
         }
     }
     public virtual void EnteringEvent()
     {
-        LevelEventManager self = this;
         // Clears the flag that StartOfEvent set on the spawner.
         mySpawner.isOnEvent = false;
-        self.ShowInfoButton();
+        ShowInfoButton();
         // Runs the bare-named event method, which applies the effect and sets _infoText.
-        Invoke(_curLevelName, (float)(0));
+        Invoke(_curLevelName, 0);
         // Reset so that InvokeDelayed schedules the restores for this event.
         _isInvokeDone = false;
         InvokeDelayed();
@@ -199,10 +203,10 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     {
         if (!_isInvokeDone)
         {
-            UnityEngine.Debug.Log("rozpoczynam invoki ");
-            Invoke("ReplaceEventCotroller", (float)(_replaceDelay));
-            Invoke("SetDefaultSpawning", (float)(_replaceDelay));
-            Invoke("SetInvoke", (float)(_replaceDelay));
+            Debug.Log("rozpoczynam invoki ");
+            Invoke("ReplaceEventCotroller", _replaceDelay);
+            Invoke("SetDefaultSpawning", _replaceDelay);
+            Invoke("SetInvoke", _replaceDelay);
         }
     }
     private void SetInvoke()
@@ -216,7 +220,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     {
         if (!_isInvokeDone)
         {
-            UnityEngine.Debug.Log("pausuje invoki ");
+            Debug.Log("pausuje invoki ");
             CancelInvoke("ReplaceEventCotroller");
             CancelInvoke("SetDefaultSpawning");
             CancelInvoke("SetInvoke");
@@ -228,50 +232,50 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     public virtual void RandomSpawnerAmount()
     {
         // The integer range excludes 6, so between 1 and 5 spawners.
-        mySpawner.UpdateSpawners(UnityEngine.Random.Range(1, 6), (float)(1));
+        mySpawner.UpdateSpawners(Random.Range(1, 6), 1);
     }
     public virtual void DarknessEvent()
     {
         // Called once here and once in EndOfDarknessEvent, so the two calls stay paired.
         myLightScript.ToggleInvoking();
-        myLightScript.RemoteChangeLight(UnityEngine.Color.black);
-        UnityEngine.RenderSettings.fog = true;
-        UnityEngine.RenderSettings.fogDensity = 0.02f;
-        UnityEngine.RenderSettings.fogColor = UnityEngine.Color.black;
+        myLightScript.RemoteChangeLight(Color.black);
+        RenderSettings.fog = true;
+        RenderSettings.fogDensity = 0.02f;
+        RenderSettings.fogColor = Color.black;
         // The crease effect is turned off only when the "crease" pref is 1, and the end method
         // turns it back on under the same test.
-        if (UnityEngine.PlayerPrefs.GetInt("crease", 0) == 1) myCrease.enabled = false;
+        if (PlayerPrefs.GetInt("crease", 0) == 1) myCrease.enabled = false;
         _infoText = " Beware of Darkness, avoid mines and try to get shards which now, hopefully, shine brigth like a diamonds";
     }
     private void DarknessEventHandler()
     {
-        UnityEngine.Debug.Log(" zaczynam spawnic Darnkes ");
+        Debug.Log(" zaczynam spawnic Darnkes ");
         // The gem light stays on until SetDefaultSpawning turns it off.
-        myGem.GetComponent<UnityEngine.Light>().enabled = true;
+        myGem.GetComponent<Light>().enabled = true;
         mySpawner.spinSpeed = 15;
         // Three spawners at twice the spawner's own ratio.
-        mySpawner.UpdateSpawners(3, (2) * (mySpawner.ratio));
+        mySpawner.UpdateSpawners(3, 2 * mySpawner.ratio);
     }
     public virtual void EndOfDarknessEvent()
     {
-        UnityEngine.Debug.Log(" koncze Event Dark");
+        Debug.Log(" koncze Event Dark");
         CancelInvoke("DarnkessEventHandler");
         CancelInvoke("DarknessEvent");
-        if (UnityEngine.PlayerPrefs.GetInt("crease", 0) == 1) myCrease.enabled = true;
+        if (PlayerPrefs.GetInt("crease", 0) == 1) myCrease.enabled = true;
         myLightScript.ToggleInvoking();
     }
     public virtual void BigMinesEvent()
     {
-        myLightScript.RemoteChangeLight(UnityEngine.Color.red);
+        myLightScript.RemoteChangeLight(Color.red);
         _infoText = "Sometimes there are really BIG MINES, they harm you even more, try to fit into a gap and pass them while they're spinning";
     }
     private void BigMinesEventHandler()
     {
-        UnityEngine.Debug.Log(" zaczynam Miny ");
+        Debug.Log(" zaczynam Miny ");
         // For this event the light toggle sits in the handler rather than the event method;
         // EndOfBigMinesEvent makes the matching call.
         myLightScript.ToggleInvoking();
-        mySpawner.UpdateSpawners(2, (2) * (mySpawner.ratio));
+        mySpawner.UpdateSpawners(2, 2 * mySpawner.ratio);
         mySpawner.spawnBigMines = true;
     }
     public virtual void EndOfBigMinesEvent()
@@ -282,24 +286,24 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     }
     public virtual void BarriersEvent()
     {
-        UnityEngine.Debug.Log("skoncze spawnic za " + _replaceDelay);
+        Debug.Log("skoncze spawnic za " + _replaceDelay);
         // Barrier spawning stops after _replaceDelay, the same wait that InvokeDelayed uses for
         // its restores.
-        Invoke("StopSpawningBarries", (float)(_replaceDelay));
+        Invoke("StopSpawningBarries", _replaceDelay);
         myBarrierManager.doBarriers = true;
         _infoText = "Oh No!, What shall i do when i see a wall? BREAK IT! Tap the Seal with your finger to destroy the obstacle.";
     }
     private void StopSpawningBarries()
     {
-        UnityEngine.Debug.Log("koncze spawnic");
+        Debug.Log("koncze spawnic");
         mySpawner.StopSpawningBarrier();
         CancelInvoke("StopSpawningBarries");
     }
     private void BarriersEventHandler()
     {
-        UnityEngine.Debug.Log(" zaczynam Bariery ");
+        Debug.Log(" zaczynam Bariery ");
         // Sets zero spawners at a zero rate, so barriers are the only obstacles spawned.
-        mySpawner.UpdateSpawners(0, (float)(0));
+        mySpawner.UpdateSpawners(0, 0);
         mySpawner.SpawnBarrier();
     }
     public virtual void EndOfBarriersEvent()
@@ -311,7 +315,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     public virtual void PipesEvent()
     {
         myBarrierManager.doWeb = true;
-        UnityEngine.Debug.Log("skoncze spawnic za " + _replaceDelay);
+        Debug.Log("skoncze spawnic za " + _replaceDelay);
         _infoText = "Slide your finger to destroy pipes! Or maybe you are able to avoid them?";
         myBarrierManager.StartIntro();
     }
@@ -319,16 +323,16 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     /// Runs only through StartCoroutine; it logs at once, then waits _replaceDelay before ending
     /// web spawning.
     /// </summary>
-    public virtual System.Collections.IEnumerator EndSpawnWeb()
+    public virtual IEnumerator EndSpawnWeb()
     {
-        UnityEngine.Debug.Log("koncze spawnic");
-        yield return new UnityEngine.WaitForSeconds((float)(_replaceDelay));
+        Debug.Log("koncze spawnic");
+        yield return new WaitForSeconds(_replaceDelay);
         mySpawner.EndSpawnWeb();
     }
     private void PipesEventHandler()
     {
-        UnityEngine.Debug.Log(" zaczynam Pipy ");
-        mySpawner.UpdateSpawners(1, (float)(1));
+        Debug.Log(" zaczynam Pipy ");
+        mySpawner.UpdateSpawners(1, 1);
         mySpawner.SpawnWeb();
     }
     public virtual void EndOfPipesEvent()
@@ -356,26 +360,26 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         _infoText = "Mist in the air, be carefull!";
         // The repeat interval is fixed from the deltaTime at this call; for example, 0.016 gives a
         // step every 0.032 seconds.
-        InvokeRepeating("SmothFogIn", (float)(0), (UnityEngine.Time.deltaTime) * (2));
+        InvokeRepeating("SmothFogIn", 0, Time.deltaTime * 2);
     }
     private void SmothFogIn()
     {
         // Each step moves the fog start a deltaTime fraction of the way toward -450. From 0 with
         // deltaTime 0.02, the first step gives -9. Since it only closes in on the target, it stops
         // once within 15, at -435 or below.
-        if (!((UnityEngine.RenderSettings.fogStartDistance - 15) <= (-450)))
+        if (RenderSettings.fogStartDistance - 15 > -450)
         {
-            UnityEngine.RenderSettings.fogStartDistance = UnityEngine.Mathf.Lerp(UnityEngine.RenderSettings.fogStartDistance, (float)(-450), UnityEngine.Time.deltaTime);
-            UnityEngine.RenderSettings.fogEndDistance = UnityEngine.Mathf.Lerp(UnityEngine.RenderSettings.fogEndDistance, (float)(200), UnityEngine.Time.deltaTime);
-            if (UnityEngine.PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = UnityEngine.Mathf.Lerp(myCrease.intensity, 0.3f, UnityEngine.Time.deltaTime);
+            RenderSettings.fogStartDistance = Mathf.Lerp(RenderSettings.fogStartDistance, -450, Time.deltaTime);
+            RenderSettings.fogEndDistance = Mathf.Lerp(RenderSettings.fogEndDistance, 200, Time.deltaTime);
+            if (PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = Mathf.Lerp(myCrease.intensity, 0.3f, Time.deltaTime);
         }
         else
         {
             // Snaps to the exact targets and stops repeating, so the slow tail of the approach is
             // skipped.
-            UnityEngine.RenderSettings.fogStartDistance = (float)(-450);
-            UnityEngine.RenderSettings.fogEndDistance = (float)(200);
-            if (UnityEngine.PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = 0.3f;
+            RenderSettings.fogStartDistance = -450;
+            RenderSettings.fogEndDistance = 200;
+            if (PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = 0.3f;
             CancelInvoke("SmothFogIn");
         }
     }
@@ -383,17 +387,17 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     {
         // Mirrors SmothFogIn toward a start of 0 and an end of 300, and stops once the start
         // reaches -15 or above.
-        if (!((UnityEngine.RenderSettings.fogStartDistance + 15) >= (0)))
+        if (RenderSettings.fogStartDistance + 15 < 0)
         {
-            UnityEngine.RenderSettings.fogStartDistance = UnityEngine.Mathf.Lerp(UnityEngine.RenderSettings.fogStartDistance, (float)(0), UnityEngine.Time.deltaTime);
-            UnityEngine.RenderSettings.fogEndDistance = UnityEngine.Mathf.Lerp(UnityEngine.RenderSettings.fogEndDistance, (float)(300), UnityEngine.Time.deltaTime);
-            if (UnityEngine.PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = UnityEngine.Mathf.Lerp(myCrease.intensity, (float)(2), UnityEngine.Time.deltaTime);
+            RenderSettings.fogStartDistance = Mathf.Lerp(RenderSettings.fogStartDistance, 0, Time.deltaTime);
+            RenderSettings.fogEndDistance = Mathf.Lerp(RenderSettings.fogEndDistance, 300, Time.deltaTime);
+            if (PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = Mathf.Lerp(myCrease.intensity, 2, Time.deltaTime);
         }
         else
         {
-            UnityEngine.RenderSettings.fogStartDistance = (float)(0);
-            UnityEngine.RenderSettings.fogEndDistance = (float)(300);
-            if (UnityEngine.PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = (float)(2);
+            RenderSettings.fogStartDistance = 0;
+            RenderSettings.fogEndDistance = 300;
+            if (PlayerPrefs.GetInt("crease", 0) == 1) myCrease.intensity = 2;
             CancelInvoke("SmothFogOut");
         }
     }
@@ -405,7 +409,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         // The fade-in is cancelled first so that it and the fade-out cannot change the fog at the
         // same time.
         CancelInvoke("SmothFogIn");
-        InvokeRepeating("SmothFogOut", (float)(0), UnityEngine.Time.deltaTime);
+        InvokeRepeating("SmothFogOut", 0, Time.deltaTime);
         CancelInvoke("FogEvent");
         CancelInvoke("FogEventHandler");
     }
@@ -441,7 +445,7 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         CancelInvoke("EpilepsiaEvent");
         CancelInvoke("EpilepsiaEventHandler");
         // Grants the achievement at full progress whenever this event ends.
-        myAchievManager.UnlockAchievement(Achievements.IAmBlind, (float)(1));
+        myAchievManager.UnlockAchievement(Achievements.IAmBlind, 1);
     }
     public virtual void SinoTunelEvent()
     {
@@ -495,22 +499,22 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
         // checking the pref.
         myLightScript.ToggleInvoking();
         myLightScript.RemoteChangeLight(myBlackColor);
-        UnityEngine.RenderSettings.fog = true;
-        UnityEngine.RenderSettings.fogDensity = 0.02f;
-        UnityEngine.RenderSettings.fogColor = UnityEngine.Color.black;
+        RenderSettings.fog = true;
+        RenderSettings.fogDensity = 0.02f;
+        RenderSettings.fogColor = Color.black;
         myCrease.enabled = false;
         _infoText = " Beware of Darkness, avoid mines and try to get shards which now, hopefully, shine brigth like a diamonds";
     }
     private void AccelleratorEventHandler()
     {
-        UnityEngine.Debug.Log(" zaczynam spawnic Darnkes ");
-        myGem.GetComponent<UnityEngine.Light>().enabled = true;
+        Debug.Log(" zaczynam spawnic Darnkes ");
+        myGem.GetComponent<Light>().enabled = true;
         mySpawner.spinSpeed = 15;
-        mySpawner.UpdateSpawners(3, (2) * (mySpawner.ratio));
+        mySpawner.UpdateSpawners(3, 2 * mySpawner.ratio);
     }
     public virtual void AccelleratorOfDarknessEvent()
     {
-        UnityEngine.Debug.Log(" koncze Event Dark");
+        Debug.Log(" koncze Event Dark");
         CancelInvoke("DarnkessEventHandler");
         CancelInvoke("DarknessEvent");
         // Turns the crease back on without checking the pref; the light toggle matches the one in
@@ -520,12 +524,12 @@ public class LevelEventManager : UnityEngine.MonoBehaviour
     }
     public virtual void SetDefaultSpawning()
     {
-        UnityEngine.Debug.Log(" defaul spawning akeawueuawe");
+        Debug.Log(" defaul spawning akeawueuawe");
         // Undoes NoTunelEventHandler, the big mines flag and the gem light from darkness, and the
         // spawner counts set by any handler.
         myMeshGenereting.NoTunel = false;
         mySpawner.spawnBigMines = false;
-        myGem.GetComponent<UnityEngine.Light>().enabled = false;
+        myGem.GetComponent<Light>().enabled = false;
         // The call without arguments restores the spawner's default counts.
         mySpawner.UpdateSpawners();
     }
