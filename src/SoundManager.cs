@@ -36,18 +36,13 @@ public class SoundManager : MonoBehaviour
 
 	private bool _isEventTheme;
 
-	private bool _isMusicOn;
+	private bool _isMusicOn = true;
 
 	private float _lastPlayTime;
 
-	public SoundManager()
-	{
-		_isMusicOn = true;
-	}
-
 	public virtual void Start()
 	{
-		myCameraAudioSource = (GameObject.Find("bgPlayer").GetComponent(typeof(AudioSource)) as AudioSource);
+		myCameraAudioSource = GameObject.Find("bgPlayer").GetComponent<AudioSource>();
 		SpawnAudioPlayers();
 	}
 
@@ -65,11 +60,11 @@ public class SoundManager : MonoBehaviour
 		}
 	}
 
-	public virtual void CheckAudio(bool tmpBool)
+	public virtual void CheckAudio(bool musicOn)
 	{
-		_isMusicOn = tmpBool;
-		myCameraAudioSource.enabled = tmpBool;
-		myEnginePlayer.enabled = tmpBool;
+		_isMusicOn = musicOn;
+		myCameraAudioSource.enabled = musicOn;
+		myEnginePlayer.enabled = musicOn;
 	}
 
 	public virtual void EndOfIntro()
@@ -98,59 +93,54 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void SpawnAudioPlayers()
 	{
-		int i = 0;
 		myPlayers = new AudioSource[maxSoundsAtOnce];
-		GameObject gameObject = null;
-		for (; i < maxSoundsAtOnce; i++)
+		for (int i = 0; i < maxSoundsAtOnce; i++)
 		{
-			gameObject = UnityEngine.Object.Instantiate(myAudioPlayer, this.gameObject.transform.position, this.gameObject.transform.rotation);
-			gameObject.transform.parent = this.gameObject.transform;
-			myPlayers[i] = (gameObject.GetComponent(typeof(AudioSource)) as AudioSource);
+			GameObject player = Instantiate(myAudioPlayer, transform.position, transform.rotation);
+			player.transform.parent = transform;
+			myPlayers[i] = player.GetComponent<AudioSource>();
 		}
 	}
 
 	public virtual void PlaySound(SoundsTypes e)
 	{
-		SoundManager soundManager = this;
-		SoundsTypes soundsTypes = e;
-		if (soundsTypes == SoundsTypes.breakGlass)
+		if (e == SoundsTypes.breakGlass)
 		{
-			soundManager.PlaySoundFromArray(this.glassBreakSounds);
+			PlaySoundFromArray(glassBreakSounds);
 		}
-		else if (soundsTypes == SoundsTypes.whoops)
+		else if (e == SoundsTypes.whoops)
 		{
-			soundManager.PlaySoundFromArray(this.whoopSounds);
+			PlaySoundFromArray(whoopSounds);
 		}
-		else if (soundsTypes == SoundsTypes.textIn)
+		else if (e == SoundsTypes.textIn)
 		{
-			soundManager.PlaySoundFromArray(this.titleGetInSounds);
+			PlaySoundFromArray(titleGetInSounds);
 		}
-		else if (soundsTypes == SoundsTypes.boom)
+		else if (e == SoundsTypes.boom)
 		{
-			soundManager.PlaySoundFromArray(this.badSounds);
+			PlaySoundFromArray(badSounds);
 		}
-		else if (soundsTypes == SoundsTypes.good)
+		else if (e == SoundsTypes.good)
 		{
-			soundManager.PlaySoundFromArray(this.powerUpsSounds);
+			PlaySoundFromArray(powerUpsSounds);
 		}
-		else if (soundsTypes == SoundsTypes.shieldIn)
+		else if (e == SoundsTypes.shieldIn)
 		{
-			soundManager.PlaySignleSound(this.shiledIn);
+			PlaySignleSound(shiledIn);
 		}
-		else if (soundsTypes == SoundsTypes.shieldOut)
+		else if (e == SoundsTypes.shieldOut)
 		{
-			soundManager.PlaySignleSound(this.shiledOut);
+			PlaySignleSound(shiledOut);
 		}
 	}
 
 	private void PlaySignleSound(AudioClip mySound)
 	{
-		int i = 0;
 		if (!_isMusicOn)
 		{
 			return;
 		}
-		for (; i < myPlayers.Length; i++)
+		for (int i = 0; i < myPlayers.Length; i++)
 		{
 			if (!myPlayers[i].isPlaying)
 			{
@@ -163,24 +153,19 @@ public class SoundManager : MonoBehaviour
 
 	private void PlaySoundFromArray(AudioClip[] myArray)
 	{
-		int i = 0;
 		if (!_isMusicOn)
 		{
 			return;
 		}
-		for (; i < myPlayers.Length; i++)
+		for (int i = 0; i < myPlayers.Length; i++)
 		{
-			int num = UnityEngine.Random.Range(0, myArray.Length);
+			int clipIndex = UnityEngine.Random.Range(0, myArray.Length);
 			if (!myPlayers[i].isPlaying)
 			{
-				myPlayers[i].clip = myArray[num];
+				myPlayers[i].clip = myArray[clipIndex];
 				myPlayers[i].Play();
 				break;
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

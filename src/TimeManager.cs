@@ -28,10 +28,6 @@ public class TimeManager : MonoBehaviour
 
 	public AchievManager myAchievManager;
 
-	public TimeManager()
-	{
-	}
-
 	public virtual void Start()
 	{
 		_myVintageBgAlpha = myVintageBG.color.a;
@@ -44,8 +40,8 @@ public class TimeManager : MonoBehaviour
 
 	public virtual void SlowBox()
 	{
-		UnityEngine.Time.timeScale /= 3f;
-		if (UnityEngine.Time.timeScale != 1f)
+		Time.timeScale /= 3f;
+		if (Time.timeScale != 1f)
 		{
 			myAchievManager.UnlockAchievement(Achievements.DodgeMaster, 1f);
 		}
@@ -56,39 +52,36 @@ public class TimeManager : MonoBehaviour
 			_isPitchSaved = true;
 			_pitchLevel = myAudio.pitch;
 		}
-		float num = myVintageBG.color.a / 3f;
 		Color color = myVintageBG.color;
-		color.a = num;
+		color.a = myVintageBG.color.a / 3f;
 		myVintageBG.color = color;
 		myAudio.volume = myAudio.volume / 3f;
 		myAudio.pitch = myAudio.pitch / 3f;
-		InvokeRepeating("SpeedUpTime", 0.3f, UnityEngine.Time.deltaTime);
+		InvokeRepeating("SpeedUpTime", 0.3f, Time.deltaTime);
 		StartCoroutine_Auto(SlowTimeCD());
 	}
 
 	public virtual void SpeedUpTime()
 	{
-		if (UnityEngine.Time.timeScale < 0.8f)
+		if (Time.timeScale < 0.8f)
 		{
-			UnityEngine.Time.timeScale = Mathf.Lerp(UnityEngine.Time.timeScale, 1f, UnityEngine.Time.deltaTime * 4f);
-			myAudio.volume = Mathf.Lerp(myAudio.volume, _volumeLevel, UnityEngine.Time.deltaTime * 4f);
-			myAudio.pitch = Mathf.Lerp(myAudio.pitch, _pitchLevel, UnityEngine.Time.deltaTime * 4f);
-			float a = Mathf.Lerp(myVintageBG.color.a, _myVintageBgAlpha, UnityEngine.Time.deltaTime * 4f);
+			Time.timeScale = Mathf.Lerp(Time.timeScale, 1f, Time.deltaTime * 4f);
+			myAudio.volume = Mathf.Lerp(myAudio.volume, _volumeLevel, Time.deltaTime * 4f);
+			myAudio.pitch = Mathf.Lerp(myAudio.pitch, _pitchLevel, Time.deltaTime * 4f);
 			Color color = myVintageBG.color;
-			color.a = a;
+			color.a = Mathf.Lerp(myVintageBG.color.a, _myVintageBgAlpha, Time.deltaTime * 4f);
 			myVintageBG.color = color;
 		}
 		else
 		{
 			_isPitchSaved = false;
-			UnityEngine.Time.timeScale = 1f;
+			Time.timeScale = 1f;
 			myAudio.volume = _volumeLevel;
 			myAudio.pitch = _pitchLevel;
 			CancelInvoke("SpeedUpTime");
-			float a2 = _myVintageBgAlpha;
-			Color color3 = myVintageBG.color;
-			color3.a = a2;
-			myVintageBG.color = color3;
+			Color color = myVintageBG.color;
+			color.a = _myVintageBgAlpha;
+			myVintageBG.color = color;
 			if (!_didBad && !_didShowText)
 			{
 				mySwagManaager.SwaqThing("close");
@@ -104,9 +97,5 @@ public class TimeManager : MonoBehaviour
 		yield return new WaitForSeconds(10f);
 		RecenlySlowed = false;
 		_didShowText = false;
-	}
-
-	public virtual void Main()
-	{
 	}
 }
