@@ -58,7 +58,6 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		var self = this;
 		mySmoothChangeScene.In();
 		PlayerPrefs.SetInt("SkyReaver", 1);
 		PickTile(PlayerPrefs.GetString("chosenTile", "round"));
@@ -71,7 +70,7 @@ public class ShopManager : MonoBehaviour
 			
 		}
 		PickModelOnQuit(PlayerPrefs.GetString("chosenModel", "SkyReaver"));
-		self.SetStats(((statsPanel) (statsPanels[_statsPanelCounter].GetComponent(typeof(statsPanel)))));
+		SetStats(statsPanels[_statsPanelCounter].GetComponent<statsPanel>());
 	}
 	
 	public virtual void Update()
@@ -85,12 +84,11 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void OnAddFinished()
 	{
-		var self = this;
 		addsWatched++;
 		if (addsWatched == 5)
 		{
-			Instantiate(myEffect, addEffectPos, this.purchaseEffect.transform.rotation);
-			self.PlaySound(purchaseSoundEffect);
+			Instantiate(myEffect, addEffectPos, purchaseEffect.transform.rotation);
+			PlaySound(purchaseSoundEffect);
 			addsWatched = 0;
 			credits += 350;
 			SetMoney();
@@ -108,10 +106,7 @@ public class ShopManager : MonoBehaviour
 	
 	IEnumerator ShowInfoPanel(GameObject panel)
 	{
-		if (_lastTween != null)
-		{
-		}
-		else
+		if (_lastTween == null)
 		{
 			panel.active = true;
 			_lastTween = HOTween.To(panel.transform, 1.0f, "localPosition", new Vector3(0, 75, 0));
@@ -152,7 +147,6 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void PickModel(string name)
 	{
-		var self = this;
 		Debug.Log("pickuje " + name + chosenModel);
 		for (int i = 0; i < myModels.Length; i++)
 		{
@@ -161,9 +155,9 @@ public class ShopManager : MonoBehaviour
 			{
 				if (chosenModel.shipName != name)
 				{
-					chosenModel = ((ShipStats) (model.GetComponent("ShipStats")));
-					self.PlaySound(modelSound);
-					if (self.CheckIfOwned())
+					chosenModel = model.GetComponent<ShipStats>();
+					PlaySound(modelSound);
+					if (CheckIfOwned())
 					{
 						PlayerPrefs.SetString("chosenModel", name);
 						Debug.Log(" tmp to " + model);
@@ -174,7 +168,7 @@ public class ShopManager : MonoBehaviour
 						Debug.Log("nie posiadam");
 					}
 					StatsPanelHandler();
-					self.FlyHandler(name);
+					FlyHandler(name);
 				}
 				else
 				{
@@ -190,7 +184,6 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void PickModelOnQuit(string name)
 	{
-		var self = this;
 		Debug.Log("pickuje " + name + chosenModel);
 		for (int i = 0; i < myModels.Length; i++)
 		{
@@ -199,8 +192,8 @@ public class ShopManager : MonoBehaviour
 			{
 				if (chosenModel.shipName != name)
 				{
-					chosenModel = ((ShipStats) (model.GetComponent("ShipStats")));
-					if (self.CheckIfOwned())
+					chosenModel = model.GetComponent<ShipStats>();
+					if (CheckIfOwned())
 					{
 						PlayerPrefs.SetString("chosenModel", name);
 						Debug.Log(" tmp to " + model);
@@ -210,7 +203,7 @@ public class ShopManager : MonoBehaviour
 					{
 						Debug.Log("nie posiadam");
 					}
-					self.FlyHandler(name);
+					FlyHandler(name);
 				}
 				else
 				{
@@ -243,31 +236,29 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void BuyModel()
 	{
-		ShopManager self = this;
 		if (credits >= chosenModel.price)
 		{
 			credits -= chosenModel.price;
 			PlayerPrefs.SetInt(chosenModel.shipName, 1);
 			Vector3 effectPos = new Vector3(stopPos.position.x, stopPos.position.y - 5, stopPos.position.z);
-			Instantiate(purchaseEffect, effectPos, this.purchaseEffect.transform.rotation);
-			self.PlaySound(purchaseSoundEffect);
+			Instantiate(purchaseEffect, effectPos, purchaseEffect.transform.rotation);
+			PlaySound(purchaseSoundEffect);
 			SetMoney();
-			self.SetStats(((statsPanel) (statsPanels[1 - _statsPanelCounter].GetComponent(typeof(statsPanel)))));
+			SetStats(statsPanels[1 - _statsPanelCounter].GetComponent<statsPanel>());
 			PickModel();
 			Debug.Log("kupileeeeeeeeeeem");
-			StartCoroutine(self.ShowInfoPanel(purchasedPanel));
+			StartCoroutine(ShowInfoPanel(purchasedPanel));
 		}
 		else
 		{
 			Debug.Log("brak hajsu");
-			StartCoroutine(self.ShowInfoPanel(noMoneyPanel));
-			self.PlaySound(purchaseBadSoundEffect);
+			StartCoroutine(ShowInfoPanel(noMoneyPanel));
+			PlaySound(purchaseBadSoundEffect);
 		}
 	}
 	
 	void SetStats(statsPanel myStatsPanel)
 	{
-		var self = this;
 		if (chosenModel.shipName.Contains("?"))
 		{
 			myStatsPanel.sliderAgility.value = chosenModel.agility;
@@ -284,7 +275,7 @@ public class ShopManager : MonoBehaviour
 			myStatsPanel.sliderPower.value = chosenModel.power;
 			myStatsPanel.sliderSpeed.value = chosenModel.speed;
 			myStatsPanel.sliderWeigth.value = chosenModel.weigth;
-			if (self.CheckIfOwned())
+			if (CheckIfOwned())
 			{
 				myStatsPanel.buyButton.enabled = false;
 				myStatsPanel.priceLabel.text = "owned";
@@ -310,28 +301,26 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void PickTile(string name)
 	{
-		var self = this;
 		for (int i = 0; i < myTiles.Length; i++)
 		{
 			TileStats tile = myTiles[i];
 			if (tile.tileName == name)
 			{
 				chosenTile = tile;
-				if (self.CheckIfTileOwned())
+				if (CheckIfTileOwned())
 				{
 					PlayerPrefs.SetString("chosenTile", name);
 				}
-				self.SetTileStats();
+				SetTileStats();
 			}
 		}
 	}
 	
 	void SetTileStats()
 	{
-		var self = this;
 		priceLabelTile.text = chosenTile.price.ToString();
 		myMat.mainTexture = chosenTile.myTexture;
-		if (self.CheckIfTileOwned())
+		if (CheckIfTileOwned())
 		{
 			buyButtonTile.enabled = false;
 			priceLabelTile.text = "owned";
@@ -351,31 +340,29 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void BuyTile()
 	{
-		var self = this;
 		if (credits >= chosenTile.price)
 		{
 			credits -= chosenTile.price;
 			PlayerPrefs.SetInt(chosenTile.tileName, 1);
 			Debug.Log(chosenTile.tileName);
-			Instantiate(purchaseEffect, purchaseEffect.transform.position, this.purchaseEffect.transform.rotation);
-			self.PlaySound(purchaseSoundEffect);
+			Instantiate(purchaseEffect, purchaseEffect.transform.position, purchaseEffect.transform.rotation);
+			PlaySound(purchaseSoundEffect);
 			SetMoney();
-			self.SetTileStats();
+			SetTileStats();
 			PickTile(chosenTile.tileName);
-			StartCoroutine(self.ShowInfoPanel(purchasedPanel));
+			StartCoroutine(ShowInfoPanel(purchasedPanel));
 		}
 		else
 		{
-			StartCoroutine(self.ShowInfoPanel(noMoneyPanel));
-			self.PlaySound(purchaseBadSoundEffect);
+			StartCoroutine(ShowInfoPanel(noMoneyPanel));
+			PlaySound(purchaseBadSoundEffect);
 		}
 	}
 	
 	public virtual void StatsPanelHandler()
 	{
-		var self = this;
-		this.ShowStatsPanel(_statsPanelCounter);
-		self.SetStats(((statsPanel) (statsPanels[_statsPanelCounter].GetComponent(typeof(statsPanel)))));
+		ShowStatsPanel(_statsPanelCounter);
+		SetStats(statsPanels[_statsPanelCounter].GetComponent<statsPanel>());
 		_statsPanelCounter++;
 		_statsPanelCounter %= 2;
 	}
@@ -388,7 +375,7 @@ public class ShopManager : MonoBehaviour
 	{
 		Debug.Log(chosenModel);
 		PickModelOnQuit(PlayerPrefs.GetString("chosenModel", "SkyReaver"));
-		SetStats(((statsPanel) (statsPanels[1 - _statsPanelCounter].GetComponent(typeof(statsPanel)))));
+		SetStats(statsPanels[1 - _statsPanelCounter].GetComponent<statsPanel>());
 		PickTile(PlayerPrefs.GetString("chosenTile", "round"));
 		myPanelManager.ShowPanel(navPanel);
 		myPanelManager.MoveCamera("navPoint");
