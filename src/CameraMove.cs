@@ -307,7 +307,7 @@ public class CameraMove : MonoBehaviour
 		
 		// This always takes index 0, which relies on mySegmentsList holding the segments
 		// oldest-first.
-		Destroy(((Component)myRotPath.mySegmentsList[0]).gameObject);
+		Destroy(myRotPath.mySegmentsList[0].gameObject);
 
 		//remove it from the list
 		myRotPath.mySegmentsList.RemoveAt(0);

@@ -131,7 +131,7 @@ public class TunelFragment : MonoBehaviour
 	{
 		GetPoints();
 		GameObject go = (GameObject) Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
-		mf = ((MeshFilter) (go.GetComponent(typeof(MeshFilter))));
+		mf = go.GetComponent<MeshFilter>();
 		go.transform.parent = this.transform;
 		newMesh = new Mesh();
 		mf.mesh = newMesh;

@@ -34,9 +34,9 @@ public class cominingMesh : MonoBehaviour{
 		
 		
 		
-		Mesh oldMesh = ((MeshFilter)transform.GetComponent(typeof(MeshFilter))).mesh;
-		((MeshFilter)transform.GetComponent(typeof(MeshFilter))).mesh = new Mesh();
-		((MeshFilter)transform.GetComponent(typeof(MeshFilter))).mesh.CombineMeshes(combine);
+		Mesh oldMesh = transform.GetComponent<MeshFilter>().mesh;
+		transform.GetComponent<MeshFilter>().mesh = new Mesh();
+		transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
 		Destroy(oldMesh);
 		
 		

@@ -244,7 +244,7 @@ public class generatorCopy : MonoBehaviour {
 			{
 				
 				_channelSegment = (GameObject)Instantiate(prefab,new Vector3(0,0,0),Quaternion.identity);
-				mf = _channelSegment.GetComponent(typeof(MeshFilter)) as MeshFilter;
+				mf = _channelSegment.GetComponent<MeshFilter>();
 				_channelSegment.transform.parent = parent;
 				newMesh = new Mesh();
 				mf.mesh = newMesh;
@@ -335,8 +335,8 @@ public class generatorCopy : MonoBehaviour {
 		
 		GameObject _chan = (GameObject)Instantiate(prefab,new Vector3(0,0,0),Quaternion.identity);
 		_chan.transform.parent = parent;
-		(_chan.transform.GetComponent(typeof(MeshFilter)) as MeshFilter).mesh = new Mesh();
-		(_chan.transform.GetComponent(typeof(MeshFilter)) as MeshFilter).mesh.CombineMeshes(combine);
+		_chan.transform.GetComponent<MeshFilter>().mesh = new Mesh();
+		_chan.transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
 		
 		mySegmentsList.Add(_chan.transform);
 		

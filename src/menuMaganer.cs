@@ -52,7 +52,7 @@ public class menuMaganer : MonoBehaviour {
 
 	public void Start(){
 		//for bloom deactivating bug
-		myAudioSource = GameObject.Find("bgPlayer").GetComponent(typeof(AudioSource)) as AudioSource;
+		myAudioSource = GameObject.Find("bgPlayer").GetComponent<AudioSource>();
 		
 		//Activatering services
 		GoogleServicesManager.Activate();

@@ -279,7 +279,7 @@ public class menuMeshMaker : MonoBehaviour {
 		
 		
 		
-		mf = go.GetComponent(typeof(MeshFilter)) as MeshFilter;
+		mf = go.GetComponent<MeshFilter>();
 		go.transform.parent =  parent;
 		
 		newMesh = new Mesh();

@@ -236,12 +236,12 @@ public class newProceduralmeshMaking : MonoBehaviour {
 			
 			GameObject	_channelSegment = (GameObject)Instantiate(prefab,new Vector3(0,0,0),Quaternion.identity);		
 			mySegmentsList.Add(_channelSegment.transform);
-			mf = _channelSegment.GetComponent(typeof(MeshFilter)) as MeshFilter;
+			mf = _channelSegment.GetComponent<MeshFilter>();
 			_channelSegment.transform.parent = parent;
 			newMesh = new Mesh();
 			mf.mesh = newMesh;
 			
-			MeshRenderer _meshRen = (MeshRenderer)mf.GetComponent(typeof(MeshRenderer));
+			MeshRenderer _meshRen = mf.GetComponent<MeshRenderer>();
 			
 			_meshRen.castShadows = false;
 			_meshRen.receiveShadows = false;
@@ -321,8 +321,8 @@ public class newProceduralmeshMaking : MonoBehaviour {
 		
 		GameObject _chan = (GameObject)Instantiate(prefab,new Vector3(0,0,0),Quaternion.identity);
 		_chan.transform.parent = parent;
-		(_chan.transform.GetComponent(typeof(MeshFilter)) as MeshFilter).mesh = new Mesh();
-		(_chan.transform.GetComponent(typeof(MeshFilter)) as MeshFilter).mesh.CombineMeshes(combine);
+		_chan.transform.GetComponent<MeshFilter>().mesh = new Mesh();
+		_chan.transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
 		_chan.active = true;
 		mySegmentsList.Add(_chan.transform);
 		

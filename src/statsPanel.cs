@@ -23,7 +23,7 @@ public class statsPanel : MonoBehaviour
 		{
 			if (child.name == "Slider")
 			{
-				return ((Slider) (child.gameObject.GetComponent(typeof(Slider))));
+				return child.gameObject.GetComponent<Slider>();
 			}
 		}
 		return null;
