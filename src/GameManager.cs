@@ -210,8 +210,7 @@ public class GameManager : MonoBehaviour
 
 	public int BoolToInt(bool b)
 	{
-		int v;
-		v = 1;
+		int v = 1;
 		if(b == false)
 		{
 			v = 0;
@@ -221,8 +220,7 @@ public class GameManager : MonoBehaviour
 
 	public bool IntToBool(int i)
 	{
-		bool b;
-		b = false;
+		bool b = false;
 		if(i != 0)
 		{
 			b = true;

@@ -13,7 +13,7 @@ public class IntroManager : MonoBehaviour
 	public float speed;
 	public string[] functionsName;
 	public string[] infos;
-	public int stepCounter;
+	public int stepCounter = -1;
 	[System.NonSerialized]
 	public static bool isFirstTime;
 	public GameObject scoreLabel;
@@ -27,11 +27,6 @@ public class IntroManager : MonoBehaviour
 	public bestIntepretor myMusicHadler;
 	public SoundManager myMusicManager;
 	Tweener tmpHoTween;
-
-	public IntroManager()
-	{
-		stepCounter = -1;
-	}
 
 	// Use this for initialization
 	public void Start ()
@@ -166,18 +161,18 @@ public class IntroManager : MonoBehaviour
 
 	public void ShowGem()
 	{
-		Vector3 tagetPlace = player.position;
-		tagetPlace.z += 80;
-		tagetPlace.y -=10;
-		Instantiate(gem, tagetPlace, gem.transform.rotation);
+		Vector3 gemPlace = player.position;
+		gemPlace.z += 80;
+		gemPlace.y -=10;
+		Instantiate(gem, gemPlace, gem.transform.rotation);
 	}
 
 	public void ShowMine()
 	{
-		Vector3 tagetPlace = player.position;
-		tagetPlace.z += 100;
-		tagetPlace.y -=10;
-		Instantiate(mine, tagetPlace, mine.transform.rotation);
+		Vector3 minePlace = player.position;
+		minePlace.z += 100;
+		minePlace.y -=10;
+		Instantiate(mine, minePlace, mine.transform.rotation);
 	}
 
 	public void DodgeMine()

@@ -15,18 +15,12 @@ public class LightAndEffects : MonoBehaviour
 	public Light mylight;
 	public Material myMaterial;
 	public Material gemMaterial;
-	public bool InvokeToggle;
+	public bool InvokeToggle = true;
 	
-	private bool _fluctuationToggle;
+	private bool _fluctuationToggle = true;
 	private bool _notTheColor;
 	private Color _fluctuateColor;
 	public Color[] myColor;
-	
-	public LightAndEffects()
-	{
-		InvokeToggle =true;
-		_fluctuationToggle = true;
-	}
 	
 	public void Start()
 	{

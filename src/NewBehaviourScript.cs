@@ -7,10 +7,6 @@ using Random = UnityEngine.Random;
 [System.Serializable]
 public class NewBehaviourScript : MonoBehaviour {
 
-	public NewBehaviourScript()
-	{
-		 
-	}
 	public void Start()
 	{
 	}

@@ -103,9 +103,8 @@ public class PanelManager : MonoBehaviour
 		}
 		else
 		{
-			int i = 1;
 			Color tmpColor = _myBgImage.color;
-			tmpColor.a = i;
+			tmpColor.a = 1;
 			_myBgImage.color = tmpColor;
 			myAudio.pitch = 0;
 			myEngingeAudio.pitch = 0;
@@ -127,9 +126,8 @@ public class PanelManager : MonoBehaviour
 		else
 		{
 			_myBgImage.enabled = false;
-			int i = 0;
 			Color tmpColor = _myBgImage.color;
-			tmpColor.a = i;
+			tmpColor.a = 0;
 			_myBgImage.color = tmpColor;
 			myAudio.pitch = 1;
 			CancelInvoke("AnissoBackGround");

@@ -62,9 +62,9 @@ public class ScoreManager : MonoBehaviour
 		SpinAnimation();
 	}
 
-	public void SetVibration(int tmpBool)
+	public void SetVibration(int doVibr)
 	{
-		_doVibr = tmpBool;
+		_doVibr = doVibr;
 	}
 
 	

@@ -69,27 +69,27 @@ public class TunelFragment : MonoBehaviour
 	public virtual void MakeTraingles()
 	{
 		tris.Clear();
-		int num = default(int);
+		int index = 0;
 		for (int i = 0; i < prevVerts.Count; i++)
 		{
-			num = i;
+			index = i;
 			if (i == numPoints - 1)
 			{
-				tris.Add(num);
+				tris.Add(index);
 				tris.Add(0);
 				tris.Add((int) numPoints);
-				tris.Add(num);
+				tris.Add(index);
 				tris.Add((int) numPoints);
-				tris.Add((int) (numPoints + num));
+				tris.Add((int) (numPoints + index));
 			}
 			else
 			{
-				tris.Add(num);
-				tris.Add((int) ((numPoints + 1) + num));
-				tris.Add((int) (numPoints + num));
-				tris.Add(num);
-				tris.Add(1 + num);
-				tris.Add((int) ((numPoints + num) + 1));
+				tris.Add(index);
+				tris.Add((int) (numPoints + 1 + index));
+				tris.Add((int) (numPoints + index));
+				tris.Add(index);
+				tris.Add(1 + index);
+				tris.Add((int) (numPoints + index + 1));
 			}
 		}
 		newMesh.vertices = verts.ToArray();

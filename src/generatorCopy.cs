@@ -305,7 +305,7 @@ public class generatorCopy : MonoBehaviour {
 	{
 		if(toogle)
 		{
-			UnityEngine.Debug.Log("spiral");
+			Debug.Log("spiral");
 			CancelInvoke("ChangeRotation");
 			_trueOmega.x = 45;
 			_trueOmega.y = 0;
@@ -340,7 +340,5 @@ public class generatorCopy : MonoBehaviour {
 		
 		mySegmentsList.Add(_chan.transform);
 		
-	}
-	public virtual void Main () {
 	}
 }

@@ -651,7 +651,4 @@ public class levelManager : MonoBehaviour{
     {
         _counter += 1;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -291,7 +291,7 @@ public class newProceduralmeshMaking : MonoBehaviour {
 	{
 		if(toogle)
 		{
-			UnityEngine.Debug.Log("spiral");
+			Debug.Log("spiral");
 			CancelInvoke("ChangeRotation");
 			_trueOmega.x = 45;
 			_trueOmega.y = 0;
@@ -333,7 +333,5 @@ public class newProceduralmeshMaking : MonoBehaviour {
 		Debug.Log("kliruje");
 		tmpObjects.Clear();
 		
-	}
-	public virtual void Main () {
 	}
 }
