@@ -65,7 +65,7 @@ public class generatorCopy : MonoBehaviour {
 			transform.Translate(Vector3.right * speed/6 * Time.deltaTime);
 		transform.Translate(Vector3.forward * speed * Time.deltaTime);	
 		Turn();
-		if(!(myAudio.pitch >= 1.2f)) myAudio.pitch +=0.001f*Time.deltaTime;
+		if(myAudio.pitch < 1.2f) myAudio.pitch +=0.001f*Time.deltaTime;
 	}
 	public virtual void RotateToAngle(){
 	}

@@ -68,7 +68,7 @@ public class newProceduralmeshMaking : MonoBehaviour {
 			transform.Translate(Vector3.right * speed/6 * Time.deltaTime);
 		transform.Translate(Vector3.forward * speed * Time.deltaTime);	
 		Turn();
-		if(!(myAudio.pitch >= 1.2f)) myAudio.pitch +=0.00005f*Time.deltaTime;
+		if(myAudio.pitch < 1.2f) myAudio.pitch +=0.00005f*Time.deltaTime;
 	}
 	public virtual void RotateToAngle(){
 	}
